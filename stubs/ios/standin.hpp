@@ -95,4 +95,7 @@ bytes write_plist(plist_t node, int format);  // 100 XML, 200 binary
 plist_t read_plist(const bytes& b, int* format = nullptr);  // nullptr for bytes that are no plist
 bool read_file(const std::filesystem::path& p, bytes& out);
 bool write_file(const std::filesystem::path& p, const bytes& b);
+
+// The preferred uniform type identifier of a filename extension (UTType.cpp).
+std::string uti_for_extension(const std::string& ext);
 }  // namespace standin
