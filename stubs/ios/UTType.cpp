@@ -107,7 +107,10 @@ json identifiers(const char* tagClass, const char* tag, const char* conformingTo
 }  // namespace
 
 namespace standin {
-std::string uti_for_extension(const std::string& ext) { return identifiers(kExt.c_str(), ext.c_str(), nullptr)[0]; }
+std::string uti_for_extension(const std::string& ext) {
+	json list = identifiers(kExt.c_str(), ext.c_str(), nullptr);
+	return list.empty() ? "public.data" : list[0].get<std::string>();
+}
 }
 
 EXPORT char* UP_UTType_UTTypeCreateAllIdentifiersForTag(const char* tagClass, const char* tag, const char* conformingTo) {
