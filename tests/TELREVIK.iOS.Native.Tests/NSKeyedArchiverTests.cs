@@ -77,6 +77,7 @@ public class NSKeyedArchiverTests
 		var garbage = Bytes(System.Text.Encoding.UTF8.GetBytes("this is not an archive at all"));
 		Assert.Null(NSKeyedUnarchiver.UnarchiveObject(garbage));
 		Assert.Null(new NSKeyedUnarchiver(garbage).Uuid);
+		Assert.Null(NSKeyedUnarchiver.UnarchiveObject(NSPropertyListSerialization.Data(new object[] { "plist" }, NSPropertyListFormat.Binary_v1_0, 0, null)));
 	}
 
 	[Fact]
