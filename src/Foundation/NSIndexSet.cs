@@ -1,3 +1,4 @@
+using System.Runtime.InteropServices;
 using TELREVIK.iOS.Native.Internals;
 
 namespace TELREVIK.iOS.Native.Foundation
@@ -9,6 +10,19 @@ namespace TELREVIK.iOS.Native.Foundation
 		public NSIndexSet() : base(_newHelper)
 		{
 			string uuid = UP_NSObject_alloc_init("NSIndexSet");
+			if (uuid != null && uuid.Length > 0) _Init("NSIndexSet", uuid);
+			else _uuid = null;
+		}
+
+		[DllImport("__Internal")]
+		protected static extern string UP_NSIndexSet_alloc_initWithIndexesInRange_(string className, uint location, uint length);
+
+		/// <summary>
+		/// initWithIndexesInRange: the set of indexes location to location + length - 1.
+		/// </summary>
+		public NSIndexSet(uint location, uint length) : base(_newHelper)
+		{
+			string uuid = UP_NSIndexSet_alloc_initWithIndexesInRange_("NSIndexSet", location, length);
 			if (uuid != null && uuid.Length > 0) _Init("NSIndexSet", uuid);
 			else _uuid = null;
 		}
