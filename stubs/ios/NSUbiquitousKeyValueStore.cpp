@@ -44,7 +44,6 @@ void set(const char* key, const json& value) {
 
 double number(const json& v) { return v.is_number() ? v.get<double>() : v.is_boolean() ? v.get<bool>() : 0; }
 
-bool plain_dict(const json& v) { return v.is_object() && !v.contains("_type") && !v.contains("_uuid"); }
 
 bool synchronize(const char* obj) {
 	fs::create_directories(cloud_file().parent_path());

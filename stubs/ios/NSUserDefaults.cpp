@@ -68,7 +68,6 @@ double number(const json& v) {
 	return 0;
 }
 
-bool plain_dict(const json& v) { return v.is_object() && !v.contains("_type") && !v.contains("_uuid"); }
 
 json names(const std::map<std::string, json>& domains) {
 	json list = json::array();

@@ -66,6 +66,8 @@ json parse(const char* text);
 json intake(const json& value);
 json as_ref(const std::shared_ptr<Object>& obj);  // {"_uuid","_class"} or null
 std::shared_ptr<Object> deref(const json& value);  // the object a reference names
+// A dictionary value: an object that is neither a tagged value nor an object reference.
+inline bool plain_dict(const json& v) { return v.is_object() && !v.contains("_type") && !v.contains("_uuid"); }
 
 std::string new_data(const bytes& b);
 std::string new_url(const std::string& url);
