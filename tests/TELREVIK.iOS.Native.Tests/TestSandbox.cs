@@ -19,5 +19,6 @@ static class TestSandbox
 		if (Directory.Exists(home)) Directory.Delete(home, true);
 		Environment.SetEnvironmentVariable("IOS_STANDIN_HOME", home);
 		setenv("IOS_STANDIN_HOME", home, 1);
+		AppDomain.CurrentDomain.ProcessExit += (sender, e) => { if (Directory.Exists(home)) Directory.Delete(home, true); };
 	}
 }
