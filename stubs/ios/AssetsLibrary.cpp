@@ -5,7 +5,6 @@
 #include "standin.hpp"
 #include <algorithm>
 #include <chrono>
-#include <random>
 
 namespace fs = std::filesystem;
 using namespace standin;
@@ -30,15 +29,6 @@ struct IndexSet : Object { uint64_t location = 0, length = 0; };
 Class classes[] = {{"ALAssetsLibrary"}, {"ALAssetsGroup", make<Group>()}, {"ALAsset", make<Asset>()},
                    {"ALAssetRepresentation", make<Rep>()}, {"ALAssetsFilter", make<Filter>()}, {"NSIndexSet", make<IndexSet>()}};
 
-std::string new_id() {
-	static std::mt19937_64 rng(std::random_device{}());
-	uint64_t a = rng(), b = rng();
-	char s[40];
-	snprintf(s, sizeof s, "%08X-%04X-%04X-%04X-%012llX", (unsigned)(a >> 32), (unsigned)(a >> 16) & 0xFFFF, (unsigned)a & 0xFFFF,
-	         (unsigned)(b >> 48), (unsigned long long)(b & 0xFFFFFFFFFFFFULL));
-	return s;
-}
-
 fs::path dir() { return sandbox() / "AssetsLibrary"; }
 
 // The index: {"count", "groups": [{"id","name","type","assets":[ids]}], "assets": {id: entry}}.
@@ -50,7 +40,7 @@ json& lib() {
 		if (plist_t p = read_plist(b)) { L = from_plist(p); plist_free(p); }
 	if (!L.is_object())
 		L = {{"count", 0}, {"assets", json::object()},
-		     {"groups", {{{"id", new_id()}, {"name", "Camera Roll"}, {"type", kSavedPhotos}, {"assets", json::array()}}}}};
+		     {"groups", {{{"id", new_uuid()}, {"name", "Camera Roll"}, {"type", kSavedPhotos}, {"assets", json::array()}}}}};
 	return L;
 }
 
@@ -186,7 +176,7 @@ void fail(const char* block, long code, const std::string& why) { complete(block
 std::string put(const std::string& libUuid, const bytes& b, const std::string& ext, json e, std::string id) {
 	json& l = lib();
 	if (id.empty()) {
-		id = new_id();
+		id = new_uuid();
 		l["groups"][0]["assets"].push_back(id);
 		e["date"] = {{"_type", "NSDate"}, {"time", std::chrono::duration<double>(std::chrono::system_clock::now().time_since_epoch()).count()}};
 	} else {
@@ -293,7 +283,7 @@ EXPORT void UP_ALAssetsLibrary_addAssetsGroupAlbumWithName_resultBlock_failureBl
 	bool taken = n.empty();
 	for (auto& g : lib()["groups"]) taken = taken || g["name"] == n;
 	if (!taken) {
-		L["groups"].push_back({{"id", id = new_id()}, {"name", n}, {"type", kAlbum}, {"assets", json::array()}});
+		L["groups"].push_back({{"id", id = new_uuid()}, {"name", n}, {"type", kAlbum}, {"assets", json::array()}});
 		changed(obj ? obj : "", {{kInsertedGroups, {url_ref(group_url(id))}}});
 	}
 	call(result ? result : "", {{"group", taken ? json(nullptr) : json(group_obj(id, obj ? obj : ""))}});

@@ -16,15 +16,6 @@ std::map<std::string, Factory>& classes() { static std::map<std::string, Factory
 typedef char* (*Dispatch)(const char* key, const char* args);
 Dispatch dispatch = nullptr;
 
-std::string new_uuid() {
-	static std::mt19937_64 rng(std::random_device{}());
-	char buf[40];
-	uint64_t a = rng(), b = rng();
-	snprintf(buf, sizeof buf, "%08X-%04X-4%03X-%04X-%012llX", (unsigned)(a >> 32), (unsigned)(a >> 16) & 0xFFFF,
-	         (unsigned)a & 0xFFF, ((unsigned)(b >> 48) & 0x3FFF) | 0x8000, (unsigned long long)(b & 0xFFFFFFFFFFFFULL));
-	return buf;
-}
-
 bytes base64_decode(const std::string& in) {
 	static const std::string chars = "ABCDEFGHIJKLMNOPQRSTUVWXYZabcdefghijklmnopqrstuvwxyz0123456789+/";
 	bytes out;
@@ -55,6 +46,15 @@ Class builtins[] = {
 	{"NSNotificationCenter"},
 };
 }  // namespace
+
+std::string new_uuid() {
+	static std::mt19937_64 rng(std::random_device{}());
+	char buf[40];
+	uint64_t a = rng(), b = rng();
+	snprintf(buf, sizeof buf, "%08X-%04X-4%03X-%04X-%012llX", (unsigned)(a >> 32), (unsigned)(a >> 16) & 0xFFFF,
+	         (unsigned)a & 0xFFF, ((unsigned)(b >> 48) & 0x3FFF) | 0x8000, (unsigned long long)(b & 0xFFFFFFFFFFFFULL));
+	return buf;
+}
 
 Class::Class(const std::string& name, Factory make) {
 	classes()[name] = make ? make : [] { return std::make_shared<Object>(); };

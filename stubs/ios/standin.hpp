@@ -45,6 +45,7 @@ struct URL : Object { std::string value; };  // absolute URL string, file:// for
 struct Error : Object { std::string domain; long code = 0; json userInfo = json::object(); };
 
 // Registry keyed by uuid.
+std::string new_uuid();
 std::string add(std::shared_ptr<Object> obj, const std::string& cls);
 std::shared_ptr<Object> find(const char* uuid);
 template <class T> std::shared_ptr<T> get(const char* uuid) { return std::dynamic_pointer_cast<T>(find(uuid)); }
