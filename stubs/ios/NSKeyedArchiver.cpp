@@ -94,17 +94,21 @@ std::shared_ptr<Coder> unarchive_data(const char* data) {
 	return d ? unarchive(d->value) : nullptr;
 }
 
+// The delegate's answer to `ask` replaces the object; a different answer is told through
+// "<role>:willReplaceObject:withObject:".
+json replaced(Coder& c, const std::string& role, const std::string& ask, const json& v) {
+	std::string r;
+	if (v.is_null() || !call_delegate(c.delegate.c_str(), ask, {{role, c.uuid}, {"anObject", v.dump()}}, &r)) return v;
+	json n = intake(parse(r.c_str()));
+	if (n != v) call_delegate(c.delegate.c_str(), role + ":willReplaceObject:withObject:", {{role, c.uuid}, {"anObject", v.dump()}, {"newObject", n.dump()}});
+	return n;
+}
+
 // Encodes an object: the archiver's delegate may replace it first and hears when it is done.
 void encode(const char* obj, const json& text, const std::string& key, bool conditional = false) {
 	auto c = get<Coder>(obj);
 	if (!c) return;
-	json v = intake(text);
-	std::string r;
-	if (!v.is_null() && call_delegate(c->delegate.c_str(), "archiver:willEncodeObject:", {{"archiver", c->uuid}, {"anObject", v.dump()}}, &r)) {
-		json n = intake(parse(r.c_str()));
-		if (n != v) call_delegate(c->delegate.c_str(), "archiver:willReplaceObject:withObject:", {{"archiver", c->uuid}, {"anObject", v.dump()}, {"newObject", n.dump()}});
-		v = n;
-	}
+	json v = replaced(*c, "archiver", "archiver:willEncodeObject:", intake(text));
 	c->values[key] = v;
 	if (conditional) c->conditional.insert(key); else c->conditional.erase(key);
 	if (!v.is_null()) call_delegate(c->delegate.c_str(), "archiver:didEncodeObject:", {{"archiver", c->uuid}, {"anObject", v.dump()}});
@@ -120,14 +124,7 @@ std::string next_key(const char* obj) { auto c = get<Coder>(obj); return c ? "$"
 json decode(const char* obj, const std::string& key) {
 	auto c = get<Coder>(obj);
 	if (!c) return nullptr;
-	json v = value(*c, key);
-	std::string r;
-	if (!v.is_null() && call_delegate(c->delegate.c_str(), "unarchiver:didDecodeObject:", {{"unarchiver", c->uuid}, {"anObject", v.dump()}}, &r)) {
-		json n = intake(parse(r.c_str()));
-		if (n != v) call_delegate(c->delegate.c_str(), "unarchiver:willReplaceObject:withObject:", {{"unarchiver", c->uuid}, {"anObject", v.dump()}, {"newObject", n.dump()}});
-		v = n;
-	}
-	return v;
+	return replaced(*c, "unarchiver", "unarchiver:didDecodeObject:", value(*c, key));
 }
 
 std::string next_decode_key(const char* obj) { auto c = get<Coder>(obj); return c ? "$" + std::to_string(c->decoded++) : ""; }
