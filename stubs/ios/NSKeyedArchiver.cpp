@@ -94,12 +94,13 @@ std::shared_ptr<Coder> unarchive_data(const char* data) {
 	return d ? unarchive(d->value) : nullptr;
 }
 
-// The delegate's answer to `ask` replaces the object; a different answer is told through
-// "<role>:willReplaceObject:withObject:".
+// The delegate's answer to `ask` replaces the object (the unarchiver's keeps it on a nil answer); a
+// different answer is told through "<role>:willReplaceObject:withObject:".
 json replaced(Coder& c, const std::string& role, const std::string& ask, const json& v) {
 	std::string r;
 	if (v.is_null() || !call_delegate(c.delegate.c_str(), ask, {{role, c.uuid}, {"anObject", v.dump()}}, &r)) return v;
 	json n = intake(parse(r.c_str()));
+	if (n.is_null() && role == "unarchiver") return v;
 	if (n != v) call_delegate(c.delegate.c_str(), role + ":willReplaceObject:withObject:", {{role, c.uuid}, {"anObject", v.dump()}, {"newObject", n.dump()}});
 	return n;
 }

@@ -7,8 +7,6 @@ using namespace standin;
 namespace {
 const int kOpenStep = 1, kXML = 100, kBinary = 200;
 
-// A parsed property list held as a native object of its kind.
-struct PropertyList : Object { json value; };
 Class cls("NSPropertyListSerialization");
 
 // Strings, data, arrays and dictionaries in every format; numbers, booleans and dates not in OpenStep.

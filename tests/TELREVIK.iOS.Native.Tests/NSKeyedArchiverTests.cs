@@ -146,7 +146,7 @@ public class NSKeyedArchiverTests
 		public readonly List<string> seen = new List<string>();
 		public NSKeyedUnarchiver expected;
 		string Who(NSKeyedUnarchiver u) => u == expected ? "" : "other unarchiver ";
-		public override object DidDecodeObject(NSKeyedUnarchiver u, object o) { seen.Add(Who(u) + "did " + o); return "secret".Equals(o) ? "hidden" : o; }
+		public override object DidDecodeObject(NSKeyedUnarchiver u, object o) { seen.Add(Who(u) + "did " + o); return "secret".Equals(o) ? "hidden" : null; }
 		public override void WillReplaceObject(NSKeyedUnarchiver u, object o, object n) { seen.Add(Who(u) + "replace " + o + " " + n); }
 		public override void WillFinish(NSKeyedUnarchiver u) { seen.Add(Who(u) + "willFinish"); }
 		public override void DidFinish(NSKeyedUnarchiver u) { seen.Add(Who(u) + "didFinish"); }
@@ -161,7 +161,10 @@ public class NSKeyedArchiverTests
 		Assert.Same(replacer, unarchiver.Delegate());
 		Assert.Equal("hidden", unarchiver.DecodeObject("root"));
 		Assert.Equal(0, unarchiver.DecodeInt("root"));
+		var plain = Root("plain");
+		plain.SetDelegate(replacer);
+		Assert.Equal("plain", plain.DecodeObject("root"));  // a nil answer keeps the decoded object
 		unarchiver.FinishDecoding();
-		Assert.Equal(new[] { "did secret", "replace secret hidden", "willFinish", "didFinish" }, replacer.seen);
+		Assert.Equal(new[] { "did secret", "replace secret hidden", "other unarchiver did plain", "willFinish", "didFinish" }, replacer.seen);
 	}
 }

@@ -22,6 +22,13 @@ public class NSPropertyListSerializationTests
 		Assert.NotNull(binary);
 		Assert.NotNull(Parse(xml));
 		Assert.NotNull(Parse(binary));
+
+		// The parsed list is the list itself: it can be written again and stored.
+		var copy = NSPropertyListSerialization.Data(Parse(xml), NSPropertyListFormat.Binary_v1_0, 0, null);
+		Assert.True(NSPropertyListSerialization.PropertyList(Parse(copy), NSPropertyListFormat.Binary_v1_0));
+		NSUserDefaults.StandardUserDefaults().SetObject(Parse(copy), "parsed");
+		var parsed = NSUserDefaults.StandardUserDefaults().Dictionary("parsed");
+		Assert.Equal(new object[] { "player", -12L, new object[] { "a", 1L } }, new[] { parsed["name"], parsed["score"], parsed["items"] });
 	}
 
 	[Fact]
