@@ -1,28 +1,68 @@
-using TELREVIK.iOS.Native.Internals;
-
-namespace TELREVIK.iOS.Native.Foundation
-{
-	public class NSObject : _IosBaseClass
-	{
-		public NSObject(_NewHelper helper) : base(helper) { }
-		public NSObject(_NewHelper helper, string uuid) : base(helper) { _Init("NSObject", uuid); }
-		public NSObject() : base(_newHelper)
-		{
-			string uuid = UP_NSObject_alloc_init("NSObject");
-			if (uuid != null && uuid.Length > 0) _Init("NSObject", uuid);
-			else _uuid = null;
+namespace TELREVIK.iOS.Native.Foundation {
+	using TELREVIK.iOS.Native.Internals;
+	
+	/// <summary>
+	/// Root class of the Objective-C object hierarchy and base of the wrappers for native objects.
+	/// </summary>
+	public class NSObject : _IosBaseClass {
+		#region DLL Imports
+		#endregion
+		
+		#region Constructors
+		/// <summary>
+		/// Makes the wrapper alone; no native object is allocated or attached.
+		/// </summary>
+		public NSObject( _NewHelper helper ) : base( helper ) { }
+		/// <summary>
+		/// Wraps the native object that already exists under the given uuid.
+		/// </summary>
+		public NSObject( _NewHelper helper, string uuid ) : base ( helper ) { _Init( "NSObject", uuid ); }
+		/// <summary>
+		/// Allocates and initializes a new native object; a failed allocation leaves Uuid null.
+		/// </summary>
+		public NSObject() : base ( _newHelper ) {
+			string uuid = UP_NSObject_alloc_init( "NSObject" );
+			if ( uuid != null && uuid.Length > 0 ) {
+				_Init( "NSObject", uuid );
+			} else {
+				_uuid = null;
+			}
 		}
-
-		static NSObject()
-		{
-			if (_CoreExtrasInit._initialized) { }
+		
+		// ********** IMPORTANT **********
+		// You can change this static constructor, by adding on what you need, but
+		// DO NOT call a UP_* method within it.  Instead, put any UP_* calls in
+		// _CoreExtrasInit to ensure it's called at the proper time.
+		static NSObject() {
+			if ( _CoreExtrasInit._initialized ) {
+			}
 		}
-
-		public static bool InstancesRespondToSelector(string selectorName)
-		{
-			return UP_NSObject_instancesRespondToSelector("NSObject", selectorName);
+		#endregion
+		
+		#region Static Methods
+		/// <summary>
+		/// Whether instances of the native class respond to the selector.
+		/// </summary>
+		public static bool InstancesRespondToSelector( string selectorName ) {
+			return UP_NSObject_instancesRespondToSelector( "NSObject", selectorName );
 		}
-
-		public static bool ClassExists { get { return InstancesRespondToSelector("init"); } }
+		#endregion
+		
+		#region Static Properties
+		/// <summary>
+		/// Whether the native class is present at runtime.
+		/// </summary>
+		public static bool ClassExists {
+			get {
+				return InstancesRespondToSelector( "init" );
+			}
+		}
+		#endregion
+		
+		#region Public Methods
+		#endregion
+		
+		#region Public Properties
+		#endregion
 	}
 }
