@@ -1,6 +1,7 @@
 // Stand-in for the iPhone: NSUserDefaults. Domains are searched as iOS does (argument domain,
-// application domain, added suites, global domain, registration domain); synchronize writes the
-// persistent domains as plists under Preferences/ in the sandbox, and first use reads them back.
+// application domain, added suites, global domain, registration domain); each change writes its
+// persistent domain as a plist under Preferences/ in the sandbox (synchronize writes them all), and
+// first use reads them back.
 #include "standin.hpp"
 #include <cstdlib>
 
@@ -54,10 +55,25 @@ json lookup(const char* uuid, const char* key) {
 	return nullptr;
 }
 
+// Writes a domain to its file, or removes the file of a removed domain.
+bool save(const std::string& name, const json& domain) {
+	if (domain.is_null()) { fs::remove(pref_file(name)); return true; }
+	fs::create_directories(sandbox() / "Preferences");
+	plist_t p = to_plist(domain);
+	bool ok = p && write_file(pref_file(name), write_plist(p, 200));
+	plist_free(p);
+	return ok;
+}
+
+// Only property list values can be kept; nil removes the key. A removed app domain starts anew.
 void set(const char* uuid, const char* key, const json& value) {
-	if (!key) return;
+	plist_t p = value.is_null() ? nullptr : to_plist(value);
+	if (!key || (!value.is_null() && !p)) return;
+	plist_free(p);
 	json& app = persistent(kApp);
+	if (app.is_null()) app = json::object();
 	if (value.is_null()) app.erase(key); else app[key] = value;
+	save(kApp, app);
 	post(kDidChange, uuid ? uuid : "");
 }
 
@@ -78,14 +94,8 @@ json names(const std::map<std::string, json>& domains) {
 
 bool synchronize() {
 	if (!store) return true;
-	fs::create_directories(sandbox() / "Preferences");
 	bool ok = true;
-	for (auto& [name, domain] : store->persistent) {
-		if (domain.is_null()) { fs::remove(pref_file(name)); continue; }
-		plist_t p = to_plist(domain);
-		ok = p && write_file(pref_file(name), write_plist(p, 200)) && ok;
-		plist_free(p);
-	}
+	for (auto& [name, domain] : store->persistent) ok = save(name, domain) && ok;
 	return ok;
 }
 }  // namespace
@@ -144,9 +154,12 @@ EXPORT char* UP_NSUserDefaults_stringForKey_(const char* obj, const char* key) {
 
 EXPORT BOOL UP_NSUserDefaults_boolForKey_(const char* obj, const char* key) {
 	json v = lookup(obj, key);
-	if (v.is_string()) {
+	if (v.is_string()) {  // as NSString's boolValue: Y, y, T, t or 1-9 after blanks, a sign and zeros
 		std::string s = v.get<std::string>();
-		if (s == "YES" || s == "yes" || s == "true" || s == "TRUE") return true;
+		size_t i = s.find_first_not_of(" \t");
+		if (i < s.size() && (s[i] == '+' || s[i] == '-')) i++;
+		i = s.find_first_not_of('0', i);
+		return i < s.size() && std::string("YyTt123456789").find(s[i]) != std::string::npos;
 	}
 	return number(v) != 0;
 }
@@ -207,12 +220,14 @@ EXPORT void UP_NSUserDefaults_setPersistentDomain_forName_(const char* obj, cons
 	json d = intake(parse(domain));
 	if (!name || !d.is_object()) return;
 	S().persistent[name] = d;
+	save(name, d);
 	post(kDidChange, obj ? obj : "");
 }
 
 EXPORT void UP_NSUserDefaults_removePersistentDomainForName_(const char* obj, const char* name) {
 	if (!name) return;
 	S().persistent[name] = nullptr;
+	save(name, nullptr);
 	post(kDidChange, obj ? obj : "");
 }
 

@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using TELREVIK.iOS.Native.Foundation;
+using UnityEngine;
 using Xunit;
 
 public class NSUserDefaultsTests
@@ -50,6 +52,17 @@ public class NSUserDefaultsTests
 	}
 
 	[Fact]
+	public void StringsReadAsBoolAsNSStringDoes()
+	{
+		var defaults = NSUserDefaults.StandardUserDefaults();
+		foreach (var (text, flag) in new[] { ("Yes", true), ("t", true), ("no", false) })
+		{
+			defaults.SetObject(text, "flag");
+			Assert.Equal(flag, defaults.Bool("flag"));
+		}
+	}
+
+	[Fact]
 	public void RegisteredDefaultShowsUntilSetAndAfterRemoval()
 	{
 		var defaults = NSUserDefaults.StandardUserDefaults();
@@ -93,6 +106,19 @@ public class NSUserDefaultsTests
 		Assert.NotSame(defaults, next);
 		Assert.Equal("kept", next.String("saved"));
 		Assert.NotNull(next.Data("savedData"));
+	}
+
+	[Fact]
+	public void EachChangeReachesDiskEvenAfterTheDomainWasRemoved()
+	{
+		var defaults = NSUserDefaults.StandardUserDefaults();
+		defaults.RemovePersistentDomain("com.standin.app");
+		defaults.RemoveObject("unsynced");
+		defaults.SetObject("kept without synchronize", "unsynced");
+		Assert.Contains("kept without synchronize", File.ReadAllText(Path.Combine(TestSandbox.Home, "Preferences", "com.standin.app.plist")));
+		defaults.SetObject(new Vector2(1, 2), "point");  // no property list: refused, the domain stays writable
+		Assert.Null(defaults.Object("point"));
+		Assert.True(defaults.Synchronize());
 	}
 
 	[Fact]
