@@ -1,7 +1,8 @@
 // Stand-in for the iPhone: NSUbiquitousKeyValueStore. The "cloud" is one XML plist in the sandbox
 // (iCloud/KeyValueStore.plist) that every process shares; synchronize merges the store with it under
 // a file lock: local changes since the last merge go up, keys another process changed there come in
-// and post NSUbiquitousKeyValueStoreDidChangeExternallyNotification.
+// and post NSUbiquitousKeyValueStoreDidChangeExternallyNotification. The device keeps its local store
+// across launches in SyncedPreferences/ in the sandbox, written on each change and read on first use.
 #include "standin.hpp"
 #include <fcntl.h>
 #include <sys/file.h>
@@ -18,11 +19,37 @@ struct Store {
 	std::set<std::string> dirty;             // keys set or removed since the last merge
 	std::map<std::string, std::string> seen;  // the cloud's values at the last merge, as plist text
 };
-Store store;
 std::shared_ptr<Object> shared;
 Class cls("NSUbiquitousKeyValueStore");
 
 fs::path cloud_file() { return sandbox() / "iCloud" / "KeyValueStore.plist"; }
+fs::path local_file() { return sandbox() / "SyncedPreferences" / "com.standin.app.plist"; }
+
+// The local store as the device kept it: values, keys still to go up and the cloud as last seen.
+Store load() {
+	Store s;
+	bytes b;
+	plist_t p = read_file(local_file(), b) ? read_plist(b) : nullptr;
+	if (!p) return s;
+	json j = from_plist(p);
+	plist_free(p);
+	s.values = j["values"];
+	s.dirty = j["dirty"].get<std::set<std::string>>();
+	s.seen = j["seen"].get<std::map<std::string, std::string>>();
+	return s;
+}
+
+Store& S() {
+	static Store store = load();
+	return store;
+}
+
+void save() {
+	plist_t p = to_plist({{"values", S().values}, {"dirty", S().dirty}, {"seen", S().seen}});
+	fs::create_directories(local_file().parent_path());
+	if (p) write_file(local_file(), write_plist(p, 200));
+	plist_free(p);
+}
 
 // Plist text of a value, so data compares by its bytes; "" for none.
 std::string print(const json& v) {
@@ -33,19 +60,21 @@ std::string print(const json& v) {
 	return std::string(b.begin(), b.end());
 }
 
-json lookup(const char* key) { return key && store.values.contains(key) ? store.values[key] : json(nullptr); }
+json lookup(const char* key) { return key && S().values.contains(key) ? S().values[key] : json(nullptr); }
 
 // Only property list values can be kept; nil removes the key.
 void set(const char* key, const json& value) {
 	if (!key || (!value.is_null() && print(value).empty())) return;
-	if (value.is_null()) store.values.erase(key); else store.values[key] = value;
-	store.dirty.insert(key);
+	if (value.is_null()) S().values.erase(key); else S().values[key] = value;
+	S().dirty.insert(key);
+	save();
 }
 
 double number(const json& v) { return v.is_number() ? v.get<double>() : v.is_boolean() ? v.get<bool>() : 0; }
 
 
 bool synchronize(const char* obj) {
+	Store& store = S();
 	fs::create_directories(cloud_file().parent_path());
 	int lock = open((cloud_file().string() + ".lock").c_str(), O_CREAT | O_RDWR, 0644);
 	if (lock < 0) return false;
@@ -86,6 +115,7 @@ bool synchronize(const char* obj) {
 	if (!ok) return false;
 	store.dirty.clear();
 	store.seen = seen;
+	save();
 	if (!changed.empty())
 		post(kDidChange, obj ? obj : "", {{"NSUbiquitousKeyValueStoreChangedKeysKey", changed}, {"NSUbiquitousKeyValueStoreChangeReasonKey", 0}});
 	return true;
@@ -126,7 +156,7 @@ EXPORT int64_t UP_NSUbiquitousKeyValueStore_longLongForKey_(const char* obj, con
 	return v.is_number_integer() ? v.get<int64_t>() : (int64_t)number(v);
 }
 
-EXPORT char* UP_NSUbiquitousKeyValueStore_dictionaryRepresentation(const char* obj) { return ret_json(store.values); }
+EXPORT char* UP_NSUbiquitousKeyValueStore_dictionaryRepresentation(const char* obj) { return ret_json(S().values); }
 
 EXPORT void UP_NSUbiquitousKeyValueStore_setObject_forKey_(const char* obj, const char* value, const char* key) { set(key, intake(parse(value))); }
 

@@ -72,6 +72,17 @@ public class NSUbiquitousKeyValueStoreTests
 	}
 
 	[Fact]
+	public void TheDeviceKeepsItsStoreAndWhatItLastSawOfTheCloud()
+	{
+		var store = NSUbiquitousKeyValueStore.DefaultStore();
+		var local = Path.Combine(TestSandbox.Home, "SyncedPreferences", "com.standin.app.plist");
+		store.SetString("kept on the device", "local.kept");
+		Assert.Contains("kept on the device", File.ReadAllText(local));
+		Assert.True(store.Synchronize());
+		Assert.Contains("<string>kept on the device</string>", File.ReadAllText(local));  // as the cloud had it
+	}
+
+	[Fact]
 	public void SynchronizeMergesWithTheCloudAndReportsExternalChanges()
 	{
 		var store = NSUbiquitousKeyValueStore.DefaultStore();
