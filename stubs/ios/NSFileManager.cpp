@@ -2,6 +2,9 @@
 // file system. Copy, link and remove go item by item and ask the delegate before each one; a "no"
 // skips the item, and after an error the delegate decides between going on and stopping.
 #include "standin.hpp"
+#include <fcntl.h>
+#include <grp.h>
+#include <pwd.h>
 #include <sys/stat.h>
 
 namespace fs = std::filesystem;
@@ -28,8 +31,14 @@ json attributes(const fs::path& p) {
 	if (p.empty() || lstat(p.c_str(), &st) != 0) return nullptr;
 	const char* type = S_ISDIR(st.st_mode) ? "NSFileTypeDirectory" : S_ISREG(st.st_mode) ? "NSFileTypeRegular"
 	                 : S_ISLNK(st.st_mode) ? "NSFileTypeSymbolicLink" : "NSFileTypeUnknown";
-	return {{"NSFileType", type}, {"NSFileSize", (int64_t)st.st_size},
-	        {"NSFileModificationDate", {{"_type", "NSDate"}, {"time", st.st_mtim.tv_sec + st.st_mtim.tv_nsec / 1e9}}}};
+	json a = {{"NSFileType", type}, {"NSFileSize", (int64_t)st.st_size},
+	          {"NSFileModificationDate", {{"_type", "NSDate"}, {"time", st.st_mtim.tv_sec + st.st_mtim.tv_nsec / 1e9}}},
+	          {"NSFilePosixPermissions", st.st_mode & 07777}, {"NSFileReferenceCount", st.st_nlink},
+	          {"NSFileOwnerAccountID", st.st_uid}, {"NSFileGroupOwnerAccountID", st.st_gid},
+	          {"NSFileSystemNumber", st.st_dev}, {"NSFileSystemFileNumber", st.st_ino}};
+	if (auto pw = getpwuid(st.st_uid)) a["NSFileOwnerAccountName"] = pw->pw_name;
+	if (auto gr = getgrgid(st.st_gid)) a["NSFileGroupOwnerAccountName"] = gr->gr_name;
+	return a;
 }
 
 std::vector<fs::path> children(const fs::path& dir) {
@@ -90,6 +99,13 @@ bool copy_item(const Op& op, const fs::path& src, const fs::path& dst, bool link
 	if (dir)
 		for (auto& c : children(src))
 			if (!copy_item(op, c, dst / c.filename(), link)) return false;
+	// A copy keeps its source's dates and permissions (copy_file already keeps a file's), as on iOS.
+	struct stat st;
+	if (!link && lstat(src.c_str(), &st) == 0) {
+		if (dir) chmod(dst.c_str(), st.st_mode & 07777);
+		struct timespec times[2] = {st.st_atim, st.st_mtim};
+		utimensat(AT_FDCWD, dst.c_str(), times, AT_SYMLINK_NOFOLLOW);
+	}
 	return true;
 }
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using TELREVIK.iOS.Native.Foundation;
@@ -60,6 +61,10 @@ public class NSFileManagerTests : IDisposable
 		public override bool ShouldProceedAfterErrorInMoving(NSFileManager fm, NSError error, NSURL srcURL, NSURL dstURL) { Ask("move error", srcURL); return false; }
 	}
 
+	// What `stat` shows for a path: permissions in octal, links, owner and group ids and names, device, inode.
+	static string Stat(string path) => Process.Start(new ProcessStartInfo("stat", "-c \"%a %h %u %g %U %G %d %i\" \"" + path + "\"")
+		{ RedirectStandardOutput = true }).StandardOutput.ReadToEnd().Trim();
+
 	List<string> Walk(Action<NSDirectoryEnumerator> atSub = null)
 	{
 		var walk = NSFileManager.DefaultManager().Enumerator(src);
@@ -69,6 +74,9 @@ public class NSFileManagerTests : IDisposable
 			var attrs = walk.FileAttributes();
 			seen.Add(p + ":" + walk.Level() + ":" + attrs["NSFileType"] + ":" + (attrs["NSFileType"].Equals("NSFileTypeRegular") ? attrs["NSFileSize"] : "-"));
 			Assert.IsType<DateTime>(attrs["NSFileModificationDate"]);
+			Assert.Equal(Stat(Path.Combine(src, (string)p)), string.Join(" ", Convert.ToString((long)attrs["NSFilePosixPermissions"], 8),
+				(long)attrs["NSFileReferenceCount"], (long)attrs["NSFileOwnerAccountID"], (long)attrs["NSFileGroupOwnerAccountID"],
+				(string)attrs["NSFileOwnerAccountName"], (string)attrs["NSFileGroupOwnerAccountName"], (long)attrs["NSFileSystemNumber"], (long)attrs["NSFileSystemFileNumber"]));
 			if (p.Equals("sub") && atSub != null) atSub(walk);
 		}
 		Assert.Null(walk.NextObject());
@@ -95,7 +103,9 @@ public class NSFileManagerTests : IDisposable
 		var d = new PathDelegate { Veto = "b.txt" };
 		fm.Delegate = d;
 		Assert.Same(d, fm.Delegate);
+		File.SetLastWriteTimeUtc(Path.Combine(src, "a.txt"), new DateTime(2001, 2, 3, 4, 5, 6, DateTimeKind.Utc));
 		Assert.True(fm.CopyItemAtPath(src, In("copy")));
+		Assert.Equal(new DateTime(2001, 2, 3, 4, 5, 6, DateTimeKind.Utc), File.GetLastWriteTimeUtc(In("copy/a.txt")));
 		Assert.Equal(new[] { "copy:a.txt", "copy:b.txt", "copy:c.txt", "copy:src", "copy:sub" }, d.Calls.OrderBy(s => s, StringComparer.Ordinal));
 		Assert.Equal("copy:src", d.Calls[0]);
 		Assert.All(d.Managers, m => Assert.Same(fm, m));
