@@ -35,9 +35,7 @@ fs::path dir() { return sandbox() / "AssetsLibrary"; }
 json L;
 json& lib() {
 	if (!L.is_null()) return L;
-	bytes b;
-	if (read_file(dir() / "Library.plist", b))
-		if (plist_t p = read_plist(b)) { L = from_plist(p); plist_free(p); }
+	L = read_plist_file(dir() / "Library.plist");
 	if (!L.is_object())
 		L = {{"count", 0}, {"assets", json::object()},
 		     {"groups", {{{"id", new_uuid()}, {"name", "Camera Roll"}, {"type", kSavedPhotos}, {"assets", json::array()}}}}};
@@ -158,10 +156,7 @@ std::string video_path(const char* url) {
 }
 
 void changed(const std::string& libUuid, const json& info) {
-	fs::create_directories(dir());
-	plist_t p = to_plist(L);
-	write_file(dir() / "Library.plist", write_plist(p, 100));
-	plist_free(p);
+	write_plist_file(dir() / "Library.plist", L, 100);
 	post(kChanged, libUuid, info);
 }
 

@@ -28,11 +28,8 @@ fs::path local_file() { return sandbox() / "SyncedPreferences" / "com.standin.ap
 // The local store as the device kept it: values, keys still to go up and the cloud as last seen.
 Store load() {
 	Store s;
-	bytes b;
-	plist_t p = read_file(local_file(), b) ? read_plist(b) : nullptr;
-	if (!p) return s;
-	json j = from_plist(p);
-	plist_free(p);
+	json j = read_plist_file(local_file());
+	if (j.is_null()) return s;
 	s.values = j["values"];
 	s.dirty = j["dirty"].get<std::set<std::string>>();
 	s.seen = j["seen"].get<std::map<std::string, std::string>>();
@@ -45,10 +42,7 @@ Store& S() {
 }
 
 void save() {
-	plist_t p = to_plist({{"values", S().values}, {"dirty", S().dirty}, {"seen", S().seen}});
-	fs::create_directories(local_file().parent_path());
-	if (p) write_file(local_file(), write_plist(p, 200));
-	plist_free(p);
+	write_plist_file(local_file(), {{"values", S().values}, {"dirty", S().dirty}, {"seen", S().seen}}, 200);
 }
 
 // Plist text of a value, so data compares by its bytes; "" for none.
@@ -79,13 +73,8 @@ bool synchronize(const char* obj) {
 	int lock = open((cloud_file().string() + ".lock").c_str(), O_CREAT | O_RDWR, 0644);
 	if (lock < 0) return false;
 	flock(lock, LOCK_EX);
-	json cloud = json::object();
-	bytes b;
-	if (read_file(cloud_file(), b)) {  // a cloud file that is no plist dictionary is left alone
-		plist_t p = read_plist(b);
-		cloud = p ? from_plist(p) : json(nullptr);
-		if (p) plist_free(p);
-	}
+	// A cloud file that is no plist dictionary is left alone.
+	json cloud = fs::exists(cloud_file()) ? read_plist_file(cloud_file()) : json::object();
 	if (!cloud.is_object()) { flock(lock, LOCK_UN); close(lock); return false; }
 	for (auto& key : store.dirty)
 		if (store.values.contains(key)) cloud[key] = store.values[key]; else cloud.erase(key);
@@ -104,11 +93,9 @@ bool synchronize(const char* obj) {
 	}
 	bool ok = true;
 	if (!store.dirty.empty()) {
-		plist_t p = to_plist(cloud);
 		fs::path tmp = cloud_file().string() + "." + std::to_string(getpid());
-		ok = p && write_file(tmp, write_plist(p, 100));
+		ok = write_plist_file(tmp, cloud, 100);
 		if (ok) fs::rename(tmp, cloud_file());
-		if (p) plist_free(p);
 	}
 	flock(lock, LOCK_UN);
 	close(lock);

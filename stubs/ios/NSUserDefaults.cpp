@@ -33,11 +33,8 @@ fs::path pref_file(const std::string& name) { return sandbox() / "Preferences" /
 json& persistent(const std::string& name) {
 	auto it = S().persistent.find(name);
 	if (it != S().persistent.end()) return it->second;
-	json domain = json::object();
-	bytes b;
-	if (read_file(pref_file(name), b))
-		if (plist_t p = read_plist(b)) { domain = from_plist(p); plist_free(p); }
-	return S().persistent[name] = domain;
+	json domain = read_plist_file(pref_file(name));
+	return S().persistent[name] = domain.is_null() ? json::object() : domain;
 }
 
 std::vector<json*> search_list(const char* uuid) {
@@ -58,11 +55,7 @@ json lookup(const char* uuid, const char* key) {
 // Writes a domain to its file, or removes the file of a removed domain.
 bool save(const std::string& name, const json& domain) {
 	if (domain.is_null()) { fs::remove(pref_file(name)); return true; }
-	fs::create_directories(sandbox() / "Preferences");
-	plist_t p = to_plist(domain);
-	bool ok = p && write_file(pref_file(name), write_plist(p, 200));
-	plist_free(p);
-	return ok;
+	return write_plist_file(pref_file(name), domain, 200);
 }
 
 // Only property list values can be kept; nil removes the key. A removed app domain starts anew.

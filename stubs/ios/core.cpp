@@ -284,6 +284,24 @@ bool write_file(const fs::path& p, const bytes& b) {
 	out.write((const char*)b.data(), b.size());
 	return (bool)out;
 }
+
+json read_plist_file(const fs::path& path) {
+	bytes b;
+	plist_t p = read_file(path, b) ? read_plist(b) : nullptr;
+	if (!p) return nullptr;
+	json v = from_plist(p);
+	plist_free(p);
+	return v;
+}
+
+bool write_plist_file(const fs::path& path, const json& value, int format) {
+	plist_t p = to_plist(value);
+	if (!p) return false;
+	fs::create_directories(path.parent_path());
+	bool ok = write_file(path, write_plist(p, format));
+	plist_free(p);
+	return ok;
+}
 }  // namespace standin
 
 using namespace standin;

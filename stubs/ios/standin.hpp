@@ -100,6 +100,10 @@ bytes write_plist(plist_t node, int format);  // 100 XML, 200 binary
 plist_t read_plist(const bytes& b, int* format = nullptr);  // nullptr for bytes that are no plist
 bool read_file(const std::filesystem::path& p, bytes& out);
 bool write_file(const std::filesystem::path& p, const bytes& b);
+// A plist file as a JSON value, null when it is missing or no plist; writing makes the file's folder
+// and is false for a value no plist holds.
+json read_plist_file(const std::filesystem::path& p);
+bool write_plist_file(const std::filesystem::path& p, const json& value, int format);
 
 // The preferred uniform type identifier of a filename extension (UTType.cpp).
 std::string uti_for_extension(const std::string& ext);
