@@ -281,14 +281,12 @@ namespace TELREVIK.iOS.Native.Foundation
 		/// <returns> <para> The object graph contained in data.</para>
 		///
 		/// </returns>
-		public static NSKeyedUnarchiver UnarchiveObject(NSData data) {
-			// Null data is sent as an empty id. The native result is wrapped as an unarchiver, so
-			// a graph whose root is some other type will not cast and this returns null.
+		public static object UnarchiveObject(NSData data) {
+			// Null data is sent as an empty id. The native result is the serialized root object,
+			// rebuilt here as DecodeObject does.
 			string _retVal = UP_NSKeyedUnarchiver_unarchiveObjectWithData_(
 				(data == null) ? "" : data.Uuid);
-			return _ObjectCache._Create(
-				typeof(NSKeyedUnarchiver),
-				_retVal) as NSKeyedUnarchiver;
+			return _Serializer._Deserialize(_retVal);
 		}
 
 		/// <summary>
@@ -299,13 +297,11 @@ namespace TELREVIK.iOS.Native.Foundation
 		/// <returns> <para> The object graph contained in the file.</para>
 		///
 		/// </returns>
-		public static NSKeyedUnarchiver UnarchiveObject(string path) {
-			// The file path is passed as given, with no checks on this side; the result goes
-			// through the same cast as the data overload.
+		public static object UnarchiveObject(string path) {
+			// The file path is passed as given, with no checks on this side; the result is
+			// rebuilt as in the data overload.
 			string _retVal = UP_NSKeyedUnarchiver_unarchiveObjectWithFile_(path);
-			return _ObjectCache._Create(
-				typeof(NSKeyedUnarchiver),
-				_retVal) as NSKeyedUnarchiver;
+			return _Serializer._Deserialize(_retVal);
 		}
 
 		/// <summary>

@@ -72,13 +72,12 @@ public class NSPropertyListSerialization : NSObject {
 	}
 
 	/// <summary>
-	/// The returned wrapper is keyed by the result uuid through _ObjectCache rather than
-	/// deserialized into managed values.
+	/// The returned list is deserialized into managed values.
 	/// </summary>
-	public static NSPropertyListSerialization PropertyList(NSData data, uint opt, NSPropertyListFormat format, NSError error) {
+	public static object PropertyList(NSData data, uint opt, NSPropertyListFormat format, NSError error) {
 		// Null data or error becomes an empty uuid string before the native call.
 		string uuid = NSPropertyListSerialization.UP_NSPropertyListSerialization_propertyListWithData_options_format_error_((object)data == null ? "" : data.Uuid, opt, (int)format, (object)error == null ? "" : error.Uuid);
-		return _ObjectCache._Create(typeof(NSPropertyListSerialization), uuid) as NSPropertyListSerialization;
+		return _Serializer._Deserialize(uuid);
 	}
 	#endregion
 

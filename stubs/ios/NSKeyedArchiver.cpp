@@ -165,6 +165,8 @@ void finish(const char* obj, const std::string& role) {
 
 char* delegate_of(const char* obj) { auto c = get<Coder>(obj); return c ? ret_obj(find(c->delegate.c_str())) : nullptr; }
 void set_delegate(const char* obj, const char* d) { if (auto c = get<Coder>(obj)) c->delegate = d ? d : ""; }
+// The class methods give the archive's root object, nil for bytes that are no archive.
+char* root_of(const std::shared_ptr<Coder>& c) { return c ? ret_json(value(*c, "root")) : nullptr; }
 }  // namespace
 
 // NSCoder: acts on whichever coder the uuid names.
@@ -254,12 +256,11 @@ EXPORT void UP_NSKeyedArchiver_setRequiresSecureCoding_(const char* obj, BOOL b)
 // NSKeyedUnarchiver
 EXPORT char* UP_NSKeyedUnarchiver_alloc_initForReadingWithData_(const char* className, const char* data) { return ret_obj(unarchive_data(data)); }
 
-// The wrapper hands back an unarchiver, so these give one reading the archive (nil for no archive).
-EXPORT char* UP_NSKeyedUnarchiver_unarchiveObjectWithData_(const char* data) { return ret_obj(unarchive_data(data)); }
+EXPORT char* UP_NSKeyedUnarchiver_unarchiveObjectWithData_(const char* data) { return root_of(unarchive_data(data)); }
 
 EXPORT char* UP_NSKeyedUnarchiver_unarchiveObjectWithFile_(const char* path) {
 	bytes b;
-	return !empty(path) && read_file(path, b) ? ret_obj(unarchive(b)) : nullptr;
+	return !empty(path) && read_file(path, b) ? root_of(unarchive(b)) : nullptr;
 }
 
 EXPORT char* UP_NSKeyedUnarchiver_delegate(const char* obj) { return delegate_of(obj); }

@@ -21,11 +21,6 @@ bool valid(const json& v, int format) {
 }
 
 bool known(int format) { return format == kOpenStep || format == kXML || format == kBinary; }
-
-std::string kind(const json& v) {
-	if (v.is_object()) return v.contains("_type") ? "NSDate" : "NSDictionary";
-	return v.is_array() ? "NSArray" : v.is_string() ? "NSString" : "NSNumber";
-}
 }  // namespace
 
 EXPORT BOOL UP_NSPropertyListSerialization_propertyList_isValidForFormat_(const char* plist, int format) {
@@ -43,15 +38,12 @@ EXPORT char* UP_NSPropertyListSerialization_dataWithPropertyList_format_options_
 	return ret(new_data(b));
 }
 
-// Bytes that are neither an XML nor a binary plist give nil; a data root is its NSData.
+// Bytes that are neither an XML nor a binary plist give nil; the list comes back as values.
 EXPORT char* UP_NSPropertyListSerialization_propertyListWithData_options_format_error_(const char* data, uint32_t opt, int format, const char* error) {
 	auto d = get<Data>(data);
 	plist_t p = d ? read_plist(d->value) : nullptr;
 	if (!p) return nullptr;
 	json v = from_plist(p);
 	plist_free(p);
-	if (auto obj = deref(v)) return ret_obj(obj);
-	auto list = std::make_shared<PropertyList>();
-	list->value = v;
-	return ret(add(list, kind(v)));
+	return ret_json(v);
 }

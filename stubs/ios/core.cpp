@@ -90,7 +90,6 @@ json intake(const json& value) {
 	}
 	if (!value.is_object()) return value;
 	if (value.value("_type", "") == "NSData") return as_ref(find(new_data(base64_decode(value.value("base64", ""))).c_str()));
-	if (auto list = std::dynamic_pointer_cast<PropertyList>(deref(value))) return list->value;
 	if (value.contains("_type") || value.contains("_uuid")) return value;
 	json out = json::object();
 	for (auto& [k, v] : value.items()) out[k] = intake(v);

@@ -43,7 +43,6 @@ struct Delegate : Object {
 struct Data : Object { bytes value; };
 struct URL : Object { std::string value; };  // absolute URL string, file:// for files
 struct Error : Object { std::string domain; long code = 0; json userInfo = json::object(); };
-struct PropertyList : Object { json value; };  // a parsed property list (NSPropertyListSerialization)
 
 // Registry keyed by uuid.
 std::string new_uuid();
@@ -64,8 +63,7 @@ char* ret_obj(const std::shared_ptr<Object>& obj);  // uuid, NULL for none
 
 // JSON text from C#; null, empty or bad text gives null.
 json parse(const char* text);
-// A value from C#: tagged NSData becomes a registered NSData reference, a parsed property list its
-// value, the rest stays.
+// A value from C#: tagged NSData becomes a registered NSData reference, the rest stays.
 json intake(const json& value);
 json as_ref(const std::shared_ptr<Object>& obj);  // {"_uuid","_class"} or null
 std::shared_ptr<Object> deref(const json& value);  // the object a reference names

@@ -33,10 +33,11 @@ public class NSKeyedArchiverTests
 			{ "array", new object[] { "a", new object[] { 1, true } } }, { "data", new byte[] { 1, 2, 3 } },
 		};
 		AssertGraph(Root(graph).DecodeObject("root"));
+		AssertGraph(NSKeyedUnarchiver.UnarchiveObject(NSKeyedArchiver.ArchivedData(graph)));
 
 		var path = Path.Combine(TestSandbox.Home, "graph.archive");
 		Assert.True(NSKeyedArchiver.ArchiveRootObject(graph, path));
-		AssertGraph(NSKeyedUnarchiver.UnarchiveObject(path).DecodeObject("root"));
+		AssertGraph(NSKeyedUnarchiver.UnarchiveObject(path));
 		Assert.False(NSKeyedArchiver.ArchiveRootObject(graph, Path.Combine(TestSandbox.Home, "no", "such", "dir")));
 		Assert.Null(NSKeyedUnarchiver.UnarchiveObject(Path.Combine(TestSandbox.Home, "missing.archive")));
 	}

@@ -7,7 +7,7 @@ using Xunit;
 
 public class NSPropertyListSerializationTests
 {
-	static NSPropertyListSerialization Parse(NSData data) => NSPropertyListSerialization.PropertyList(data, 0, NSPropertyListFormat.XML_v1_0, null);
+	static object Parse(NSData data) => NSPropertyListSerialization.PropertyList(data, 0, NSPropertyListFormat.XML_v1_0, null);
 
 	[Fact]
 	public void ListBecomesXmlAndBinaryDataThatParsesBack()
@@ -18,17 +18,13 @@ public class NSPropertyListSerializationTests
 		};
 		var xml = NSPropertyListSerialization.Data(list, NSPropertyListFormat.XML_v1_0, 0, null);
 		var binary = NSPropertyListSerialization.Data(list, NSPropertyListFormat.Binary_v1_0, 0, null);
-		Assert.NotNull(xml);
-		Assert.NotNull(binary);
-		Assert.NotNull(Parse(xml));
-		Assert.NotNull(Parse(binary));
-
-		// The parsed list is the list itself: it can be written again and stored.
+		// The parsed list is the list itself: it can be written again.
 		var copy = NSPropertyListSerialization.Data(Parse(xml), NSPropertyListFormat.Binary_v1_0, 0, null);
-		Assert.True(NSPropertyListSerialization.PropertyList(Parse(copy), NSPropertyListFormat.Binary_v1_0));
-		NSUserDefaults.StandardUserDefaults().SetObject(Parse(copy), "parsed");
-		var parsed = NSUserDefaults.StandardUserDefaults().Dictionary("parsed");
-		Assert.Equal(new object[] { "player", -12L, new object[] { "a", 1L } }, new[] { parsed["name"], parsed["score"], parsed["items"] });
+		foreach (var data in new[] { xml, binary, copy }) {
+			var parsed = (Dictionary<object, object>)Parse(data);
+			Assert.Equal(new object[] { "player", -12L, 0.5, true, new object[] { "a", 1L } }, new[] { parsed["name"], parsed["score"], parsed["ratio"], parsed["on"], parsed["items"] });
+			Assert.IsType<NSData>(parsed["blob"]);
+		}
 	}
 
 	[Fact]
