@@ -85,7 +85,6 @@ std::shared_ptr<Coder> unarchive(const bytes& b) {
 	auto c = std::make_shared<Coder>();
 	for (auto& [k, v] : a["$top"].items()) c->values[k] = from_archive(v);
 	if (a["$version"].is_number_integer()) c->version = a["$version"];
-	add(c, "NSKeyedUnarchiver");
 	return c;
 }
 
@@ -254,7 +253,12 @@ EXPORT void UP_NSKeyedArchiver_setOutputFormat_(const char* obj, int format) {
 EXPORT void UP_NSKeyedArchiver_setRequiresSecureCoding_(const char* obj, BOOL b) { if (auto c = get<Coder>(obj)) c->secure = b != 0; }
 
 // NSKeyedUnarchiver
-EXPORT char* UP_NSKeyedUnarchiver_alloc_initForReadingWithData_(const char* className, const char* data) { return ret_obj(unarchive_data(data)); }
+// Only an unarchiver handed to C# is registered; the class methods read their archive and drop it.
+EXPORT char* UP_NSKeyedUnarchiver_alloc_initForReadingWithData_(const char* className, const char* data) {
+	auto c = unarchive_data(data);
+	if (c) add(c, "NSKeyedUnarchiver");
+	return ret_obj(c);
+}
 
 EXPORT char* UP_NSKeyedUnarchiver_unarchiveObjectWithData_(const char* data) { return root_of(unarchive_data(data)); }
 
