@@ -153,7 +153,7 @@ namespace TELREVIK.iOS.Native.AssetsLibrary
         public virtual void SetImageData(NSData imageData, Dictionary<object,object> metadata, Action<NSURL,NSError> completionBlock) {
             // A null image or callback crosses as an empty string. The delegate is stored in
             // _CallbackCache with this asset, and only the returned key reaches the native side.
-            UP_ALAsset_setImageData_metadata_completionBlock_(Uuid,(imageData==null?"":((_IosBaseClass)imageData).Uuid),_Serializer._Serialize(metadata),(completionBlock==null?"":_CallbackCache._Add(_setImageData_metadata_completionBlock__completionBlock_callback,completionBlock,this)));
+            UP_ALAsset_setImageData_metadata_completionBlock_(Uuid,(imageData==null?"":imageData.Uuid),_Serializer._Serialize(metadata),(completionBlock==null?"":_CallbackCache._Add(_setImageData_metadata_completionBlock__completionBlock_callback,completionBlock,this)));
         }
         /// <summary>
         /// Invoked when the native completion fires. "assetURL" and "error" arrive as uuid strings;
@@ -171,7 +171,7 @@ namespace TELREVIK.iOS.Native.AssetsLibrary
         public virtual void SetVideoAtPath(NSURL videoPathURL, Action<NSURL,NSError> completionBlock) {
             // Same convention as SetImageData: null URL or callback becomes an empty string, and
             // the callback is held in _CallbackCache under a key.
-            UP_ALAsset_setVideoAtPath_completionBlock_(Uuid,(videoPathURL==null?"":((_IosBaseClass)videoPathURL).Uuid),(completionBlock==null?"":_CallbackCache._Add(_setVideoAtPath_completionBlock__completionBlock_callback,completionBlock,this)));
+            UP_ALAsset_setVideoAtPath_completionBlock_(Uuid,(videoPathURL==null?"":videoPathURL.Uuid),(completionBlock==null?"":_CallbackCache._Add(_setVideoAtPath_completionBlock__completionBlock_callback,completionBlock,this)));
         }
         private static object _setVideoAtPath_completionBlock__completionBlock_callback(Delegate _callbackGeneric, Dictionary<string,object> args) {
             Action<NSURL,NSError> _callback = _callbackGeneric as Action<NSURL,NSError>;
@@ -197,7 +197,7 @@ namespace TELREVIK.iOS.Native.AssetsLibrary
         public virtual void WriteModifiedImageDataToSavedPhotosAlbum(NSData imageData, Dictionary<object,object> metadata, Action<NSURL,NSError> completionBlock) {
             // Same arguments as SetImageData, but this writes a new item to the saved-photos album
             // instead of changing this asset.
-            UP_ALAsset_writeModifiedImageDataToSavedPhotosAlbum_metadata_completionBlock_(Uuid,(imageData==null?"":((_IosBaseClass)imageData).Uuid),_Serializer._Serialize(metadata),(completionBlock==null?"":_CallbackCache._Add(_writeModifiedImageDataToSavedPhotosAlbum_metadata_completionBlock__completionBlock_callback,completionBlock,this)));
+            UP_ALAsset_writeModifiedImageDataToSavedPhotosAlbum_metadata_completionBlock_(Uuid,(imageData==null?"":imageData.Uuid),_Serializer._Serialize(metadata),(completionBlock==null?"":_CallbackCache._Add(_writeModifiedImageDataToSavedPhotosAlbum_metadata_completionBlock__completionBlock_callback,completionBlock,this)));
         }
         /// <summary>
         /// The URL passed to the callback belongs to the newly written item, not to this asset; it
@@ -214,7 +214,7 @@ namespace TELREVIK.iOS.Native.AssetsLibrary
         public virtual void WriteModifiedVideoAtPathToSavedPhotosAlbum(NSURL videoPathURL, Action<NSURL,NSError> completionBlock) {
             // Same conventions as the image variant: an empty string stands for a null video URL
             // or a null callback.
-            UP_ALAsset_writeModifiedVideoAtPathToSavedPhotosAlbum_completionBlock_(Uuid,(videoPathURL==null?"":((_IosBaseClass)videoPathURL).Uuid),(completionBlock==null?"":_CallbackCache._Add(_writeModifiedVideoAtPathToSavedPhotosAlbum_completionBlock__completionBlock_callback,completionBlock,this)));
+            UP_ALAsset_writeModifiedVideoAtPathToSavedPhotosAlbum_completionBlock_(Uuid,(videoPathURL==null?"":videoPathURL.Uuid),(completionBlock==null?"":_CallbackCache._Add(_writeModifiedVideoAtPathToSavedPhotosAlbum_completionBlock__completionBlock_callback,completionBlock,this)));
         }
         private static object _writeModifiedVideoAtPathToSavedPhotosAlbum_completionBlock__completionBlock_callback(Delegate _callbackGeneric, Dictionary<string,object> args) {
             Action<NSURL,NSError> _callback = _callbackGeneric as Action<NSURL,NSError>;

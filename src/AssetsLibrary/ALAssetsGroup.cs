@@ -103,7 +103,7 @@ namespace TELREVIK.iOS.Native.AssetsLibrary
             // The managed delegate is stored in _CallbackCache and only its cache key crosses to
             // native code; a null block becomes an empty key. The cache entry also records this
             // group as owner.
-            ALAssetsGroup.UP_ALAssetsGroup_enumerateAssetsAtIndexes_options_usingBlock_(this.Uuid, indexSet == null ? "" : indexSet.Uuid, (uint)options, enumerationBlock == null ? "" : _CallbackCache._Add(new _CallbackCache.HelperDelegate(_enumerateAssetsAtIndexes_options_usingBlock__enumerationBlock_callback), (Delegate)enumerationBlock, (_IosBaseClass)this ));
+            ALAssetsGroup.UP_ALAssetsGroup_enumerateAssetsAtIndexes_options_usingBlock_(this.Uuid, indexSet == null ? "" : indexSet.Uuid, (uint)options, enumerationBlock == null ? "" : _CallbackCache._Add(_enumerateAssetsAtIndexes_options_usingBlock__enumerationBlock_callback, enumerationBlock, this));
         }
         /// <summary>
         /// Native code invokes this once per visited asset with the keys "result", "index" and
@@ -124,7 +124,7 @@ namespace TELREVIK.iOS.Native.AssetsLibrary
 
         public virtual void EnumerateAssetsUsingBlock(Action<ALAsset, uint, bool> enumerationBlock)
         {
-            ALAssetsGroup.UP_ALAssetsGroup_enumerateAssetsUsingBlock_(this.Uuid, enumerationBlock == null ? "" : _CallbackCache._Add(new _CallbackCache.HelperDelegate(_enumerateAssetsUsingBlock__enumerationBlock_callback), (Delegate)enumerationBlock, (_IosBaseClass)this ));
+            ALAssetsGroup.UP_ALAssetsGroup_enumerateAssetsUsingBlock_(this.Uuid, enumerationBlock == null ? "" : _CallbackCache._Add(_enumerateAssetsUsingBlock__enumerationBlock_callback, enumerationBlock, this));
         }
         /// <summary>
         /// Same unpacking as the indexed variant; an argument that is missing from args throws
@@ -144,7 +144,7 @@ namespace TELREVIK.iOS.Native.AssetsLibrary
         {
             // The options enum is cast to uint to match the native signature; its numeric values
             // are sent unchanged.
-            ALAssetsGroup.UP_ALAssetsGroup_enumerateAssetsWithOptions_usingBlock_(this.Uuid, (uint)options, enumerationBlock == null ? "" : _CallbackCache._Add(new _CallbackCache.HelperDelegate(_enumerateAssetsWithOptions_usingBlock__enumerationBlock_callback), (Delegate)enumerationBlock, (_IosBaseClass)this ));
+            ALAssetsGroup.UP_ALAssetsGroup_enumerateAssetsWithOptions_usingBlock_(this.Uuid, (uint)options, enumerationBlock == null ? "" : _CallbackCache._Add(_enumerateAssetsWithOptions_usingBlock__enumerationBlock_callback, enumerationBlock, this));
         }
         private static object _enumerateAssetsWithOptions_usingBlock__enumerationBlock_callback(Delegate _callbackGeneric, Dictionary<string, object> args)
         {

@@ -101,8 +101,8 @@ namespace TELREVIK.iOS.Native.AssetsLibrary
         {
             // A null notification name subscribes the handler to every notification this object
             // posts, not only the change notification.
-            add { NSNotificationCenter.DefaultCenter().AddObserver((string)null, this, value); }
-            remove { NSNotificationCenter.DefaultCenter().RemoveObserver((string)null, this, value); }
+            add { NSNotificationCenter.DefaultCenter().AddObserver(null, this, value); }
+            remove { NSNotificationCenter.DefaultCenter().RemoveObserver(null, this, value); }
         }
 
         #endregion
@@ -376,8 +376,8 @@ namespace TELREVIK.iOS.Native.AssetsLibrary
             { // from ALAssetsLibraryChangedNotification
                 // A null sender means the notification center delivers the change notification
                 // regardless of which object posted it.
-                add { NSNotificationCenter.DefaultCenter().AddObserver(ALAssetsLibraryChangedNotification, (NSObject)null, value); }
-                remove { NSNotificationCenter.DefaultCenter().RemoveObserver(ALAssetsLibraryChangedNotification, (NSObject)null, value); }
+                add { NSNotificationCenter.DefaultCenter().AddObserver(ALAssetsLibraryChangedNotification, null, value); }
+                remove { NSNotificationCenter.DefaultCenter().RemoveObserver(ALAssetsLibraryChangedNotification, null, value); }
             }
         }
 		#endregion // MonoDoc Members

@@ -129,7 +129,7 @@ namespace TELREVIK.iOS.Native.Foundation {
 		public virtual UnityEngine.Matrix4x4 DecodeCGAffineTransform( string key ) {
 			// The deserialized result is boxed and then unboxed to Matrix4x4; if the serializer
 			// returns null or another type, this cast throws rather than yielding a default.
-			UnityEngine.Matrix4x4 returnValue = (UnityEngine.Matrix4x4)(object)_Serializer._Deserialize( UP_NSCoder_decodeCGAffineTransformForKey_( Uuid, key ) );
+			UnityEngine.Matrix4x4 returnValue = (UnityEngine.Matrix4x4)_Serializer._Deserialize( UP_NSCoder_decodeCGAffineTransformForKey_( Uuid, key ) );
 			
 			return returnValue;
 		}
@@ -139,13 +139,13 @@ namespace TELREVIK.iOS.Native.Foundation {
 		/// zero vector.
 		/// </summary>
 		public virtual UnityEngine.Vector2 DecodeCGPoint( string key ) {
-			UnityEngine.Vector2 returnValue = (UnityEngine.Vector2)(object)_Serializer._Deserialize( UP_NSCoder_decodeCGPointForKey_( Uuid, key ) );
+			UnityEngine.Vector2 returnValue = (UnityEngine.Vector2)_Serializer._Deserialize( UP_NSCoder_decodeCGPointForKey_( Uuid, key ) );
 			
 			return returnValue;
 		}
 				
 		public virtual UnityEngine.Rect DecodeCGRect( string key ) {
-			UnityEngine.Rect returnValue = (UnityEngine.Rect)(object)_Serializer._Deserialize( UP_NSCoder_decodeCGRectForKey_( Uuid, key ) );
+			UnityEngine.Rect returnValue = (UnityEngine.Rect)_Serializer._Deserialize( UP_NSCoder_decodeCGRectForKey_( Uuid, key ) );
 			
 			return returnValue;
 		}
@@ -154,7 +154,7 @@ namespace TELREVIK.iOS.Native.Foundation {
 		/// Size is unboxed the same way, so a null payload throws here too.
 		/// </summary>
 		public virtual TELREVIK.Utils.Size DecodeCGSize( string key ) {
-			TELREVIK.Utils.Size returnValue = (TELREVIK.Utils.Size)(object)_Serializer._Deserialize( UP_NSCoder_decodeCGSizeForKey_( Uuid, key ) );
+			TELREVIK.Utils.Size returnValue = (TELREVIK.Utils.Size)_Serializer._Deserialize( UP_NSCoder_decodeCGSizeForKey_( Uuid, key ) );
 			
 			return returnValue;
 		}
@@ -276,7 +276,7 @@ namespace TELREVIK.iOS.Native.Foundation {
 		public virtual void EncodeDataObject( NSData data ) {
 			// A null NSData is sent as an empty string rather than null, so the native side
 			// receives a value it can check.
-			UP_NSCoder_encodeDataObject_( Uuid, ((object)data==null)?"":((_IosBaseClass)data).Uuid );
+			UP_NSCoder_encodeDataObject_( Uuid, (data==null)?"":data.Uuid );
 		}
 				
 		public virtual void EncodeDouble( double realv, string key ) {

@@ -80,7 +80,7 @@ namespace TELREVIK.iOS.Native.Foundation
 			if (new Action<NSKeyedArchiver, object>(DidEncodeObject).Method.DeclaringType !=
 					derivedType) {
 				_archiver_didEncodeObject__handler_ref =
-					new Action<NSKeyedArchiver, object>(DidEncodeObject);
+					DidEncodeObject;
 				_archiver_didEncodeObject__handler =
 					_archiver_didEncodeObject__handler_ref;
 				optionals.Add("archiver:didEncodeObject:");
@@ -90,7 +90,7 @@ namespace TELREVIK.iOS.Native.Foundation
 			if (new Func<NSKeyedArchiver, object, object>(WillEncodeObject).Method.DeclaringType !=
 					derivedType) {
 				_archiver_willEncodeObject__handler_ref =
-					new Func<NSKeyedArchiver, object, object>(WillEncodeObject);
+					WillEncodeObject;
 				_archiver_willEncodeObject__handler =
 					_archiver_willEncodeObject__handler_ref;
 				optionals.Add("archiver:willEncodeObject:");
@@ -98,7 +98,7 @@ namespace TELREVIK.iOS.Native.Foundation
 			if (new Action<NSKeyedArchiver, object, object>(WillReplaceObject).Method.DeclaringType !=
 					derivedType) {
 				_archiver_willReplaceObject_withObject__handler_ref =
-					new Action<NSKeyedArchiver, object, object>(WillReplaceObject);
+					WillReplaceObject;
 				_archiver_willReplaceObject_withObject__handler =
 					_archiver_willReplaceObject_withObject__handler_ref;
 				optionals.Add("archiver:willReplaceObject:withObject:");
@@ -108,7 +108,7 @@ namespace TELREVIK.iOS.Native.Foundation
 			if (new Action<NSKeyedArchiver>(DidFinish).Method.DeclaringType !=
 					derivedType) {
 				_archiverDidFinish__handler_ref =
-					new Action<NSKeyedArchiver>(DidFinish);
+					DidFinish;
 				_archiverDidFinish__handler =
 					_archiverDidFinish__handler_ref;
 				optionals.Add("archiverDidFinish:");
@@ -116,7 +116,7 @@ namespace TELREVIK.iOS.Native.Foundation
 			if (new Action<NSKeyedArchiver>(WillFinish).Method.DeclaringType !=
 					derivedType) {
 				_archiverWillFinish__handler_ref =
-					new Action<NSKeyedArchiver>(WillFinish);
+					WillFinish;
 				_archiverWillFinish__handler =
 					_archiverWillFinish__handler_ref;
 				optionals.Add("archiverWillFinish:");

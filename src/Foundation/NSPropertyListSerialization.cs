@@ -63,7 +63,7 @@ public class NSPropertyListSerialization : NSObject {
 	}
 	public static NSData Data(object plist, NSPropertyListFormat format, uint opt, NSError error) {
 		// A null error is passed as an empty uuid string.
-		string uuid = NSPropertyListSerialization.UP_NSPropertyListSerialization_dataWithPropertyList_format_options_error_(_Serializer._Serialize(plist), (int)format, opt, (object)error == null ? "" : error.Uuid);
+		string uuid = NSPropertyListSerialization.UP_NSPropertyListSerialization_dataWithPropertyList_format_options_error_(_Serializer._Serialize(plist), (int)format, opt, error == null ? "" : error.Uuid);
 		return _ObjectCache._Create(typeof(NSData), uuid) as NSData;
 	}
 
@@ -76,7 +76,7 @@ public class NSPropertyListSerialization : NSObject {
 	/// </summary>
 	public static object PropertyList(NSData data, uint opt, NSPropertyListFormat format, NSError error) {
 		// Null data or error becomes an empty uuid string before the native call.
-		string uuid = NSPropertyListSerialization.UP_NSPropertyListSerialization_propertyListWithData_options_format_error_((object)data == null ? "" : data.Uuid, opt, (int)format, (object)error == null ? "" : error.Uuid);
+		string uuid = NSPropertyListSerialization.UP_NSPropertyListSerialization_propertyListWithData_options_format_error_(data == null ? "" : data.Uuid, opt, (int)format, error == null ? "" : error.Uuid);
 		return _Serializer._Deserialize(uuid);
 	}
 	#endregion

@@ -110,20 +110,20 @@ public class NSUbiquitousKeyValueStore : NSObject {
 		public static event System.EventHandler<NSNotificationEventArgs> DidChangeExternally {
 			add {
 				// A null sender subscribes to the notification from any store instance.
-				NSNotificationCenter.DefaultCenter().AddObserver(NSUbiquitousKeyValueStoreDidChangeExternallyNotification, (NSObject)null, value);
+				NSNotificationCenter.DefaultCenter().AddObserver(NSUbiquitousKeyValueStoreDidChangeExternallyNotification, null, value);
 			}
 			remove {
-				NSNotificationCenter.DefaultCenter().RemoveObserver(NSUbiquitousKeyValueStoreDidChangeExternallyNotification, (NSObject)null, value);
+				NSNotificationCenter.DefaultCenter().RemoveObserver(NSUbiquitousKeyValueStoreDidChangeExternallyNotification, null, value);
 			}
 		}
 	}
 	public event System.EventHandler<NSNotificationEventArgs> AllNotifications {
 		add {
 			// A null name subscribes this handler to every notification this object posts.
-			NSNotificationCenter.DefaultCenter().AddObserver((string)null, this, value);
+			NSNotificationCenter.DefaultCenter().AddObserver(null, this, value);
 		}
 		remove {
-			NSNotificationCenter.DefaultCenter().RemoveObserver((string)null, this, value);
+			NSNotificationCenter.DefaultCenter().RemoveObserver(null, this, value);
 		}
 	}
 	#endregion
@@ -206,7 +206,7 @@ public class NSUbiquitousKeyValueStore : NSObject {
 
 	public virtual void SetData(NSData aData, string aKey) {
 		// A null NSData is sent as an empty uuid string.
-		NSUbiquitousKeyValueStore.UP_NSUbiquitousKeyValueStore_setData_forKey_(this.Uuid, (object)aData == null ? "" : aData.Uuid, aKey);
+		NSUbiquitousKeyValueStore.UP_NSUbiquitousKeyValueStore_setData_forKey_(this.Uuid, aData == null ? "" : aData.Uuid, aKey);
 	}
 
 	public virtual void SetDictionary(System.Collections.Generic.Dictionary<object, object> aDictionary, string aKey) {

@@ -40,7 +40,7 @@ namespace TELREVIK.iOS.Native.Security {
 		public static SecCertificate Create(CFAllocator allocator, NSData data) {
 			// Native objects cross the bridge as uuid strings. A null allocator or data is sent as
 			// an empty string.
-			var obj = UP_SecCertificate_SecCertificateCreateWithData(allocator == null? "":((_IosBaseClass)allocator).Uuid, data == null? "":((_IosBaseClass)data).Uuid);
+			var obj = UP_SecCertificate_SecCertificateCreateWithData(allocator == null? "":allocator.Uuid, data == null? "":data.Uuid);
 			// The native call returns a uuid, and _ObjectCache maps it to a managed SecCertificate
 			// wrapper.
 			return _ObjectCache._Create(typeof(SecCertificate), obj) as SecCertificate;

@@ -50,7 +50,7 @@ namespace TELREVIK.iOS.Native.UIKit {
 		/// </summary>
 		private System.Action<UIDocumentInteractionController, string> _documentInteractionController_didEndSendingToApplication__handler {
 			set {
-				UP_UIDocumentInteractionControllerDelegate_set__documentInteractionController_didEndSendingToApplication__handler(Uuid, value==null? "":_CallbackCache._Add(new _CallbackCache.HelperDelegate(_set__documentInteractionController_didEndSendingToApplication__handler_value_callback), value, this));
+				UP_UIDocumentInteractionControllerDelegate_set__documentInteractionController_didEndSendingToApplication__handler(Uuid, value==null? "":_CallbackCache._Add(_set__documentInteractionController_didEndSendingToApplication__handler_value_callback, value, this));
 			}
 		}
 
@@ -71,7 +71,7 @@ namespace TELREVIK.iOS.Native.UIKit {
 		
 		private System.Action<UIDocumentInteractionController, string> _documentInteractionController_willBeginSendingToApplication__handler {
 			set {
-				UP_UIDocumentInteractionControllerDelegate_set__documentInteractionController_willBeginSendingToApplication__handler(Uuid, value==null? "":_CallbackCache._Add(new _CallbackCache.HelperDelegate(_set__documentInteractionController_willBeginSendingToApplication__handler_value_callback), value, this));
+				UP_UIDocumentInteractionControllerDelegate_set__documentInteractionController_willBeginSendingToApplication__handler(Uuid, value==null? "":_CallbackCache._Add(_set__documentInteractionController_willBeginSendingToApplication__handler_value_callback, value, this));
 			}
 		}
 
@@ -88,7 +88,7 @@ namespace TELREVIK.iOS.Native.UIKit {
 		
 		private System.Action<UIDocumentInteractionController> _documentInteractionControllerDidDismissOpenInMenu__handler {
 			set {
-				UP_UIDocumentInteractionControllerDelegate_set__documentInteractionControllerDidDismissOpenInMenu__handler(Uuid, value==null? "":_CallbackCache._Add(new _CallbackCache.HelperDelegate(_set__documentInteractionControllerDidDismissOpenInMenu__handler_value_callback), value, this));
+				UP_UIDocumentInteractionControllerDelegate_set__documentInteractionControllerDidDismissOpenInMenu__handler(Uuid, value==null? "":_CallbackCache._Add(_set__documentInteractionControllerDidDismissOpenInMenu__handler_value_callback, value, this));
 			}
 		}
 
@@ -101,7 +101,7 @@ namespace TELREVIK.iOS.Native.UIKit {
 		
 		private System.Action<UIDocumentInteractionController> _documentInteractionControllerDidDismissOptionsMenu__handler {
 			set {
-				UP_UIDocumentInteractionControllerDelegate_set__documentInteractionControllerDidDismissOptionsMenu__handler(Uuid, value==null? "":_CallbackCache._Add(new _CallbackCache.HelperDelegate(_set__documentInteractionControllerDidDismissOptionsMenu__handler_value_callback), value, this));
+				UP_UIDocumentInteractionControllerDelegate_set__documentInteractionControllerDidDismissOptionsMenu__handler(Uuid, value==null? "":_CallbackCache._Add(_set__documentInteractionControllerDidDismissOptionsMenu__handler_value_callback, value, this));
 			}
 		}
 
@@ -114,7 +114,7 @@ namespace TELREVIK.iOS.Native.UIKit {
 		
 		private System.Action<UIDocumentInteractionController> _documentInteractionControllerDidEndPreview__handler {
 			set {
-				UP_UIDocumentInteractionControllerDelegate_set__documentInteractionControllerDidEndPreview__handler(Uuid, value==null? "":_CallbackCache._Add(new _CallbackCache.HelperDelegate(_set__documentInteractionControllerDidEndPreview__handler_value_callback), value, this));
+				UP_UIDocumentInteractionControllerDelegate_set__documentInteractionControllerDidEndPreview__handler(Uuid, value==null? "":_CallbackCache._Add(_set__documentInteractionControllerDidEndPreview__handler_value_callback, value, this));
 			}
 		}
 
@@ -131,7 +131,7 @@ namespace TELREVIK.iOS.Native.UIKit {
 		/// </summary>
 		private System.Func<UIDocumentInteractionController, UnityEngine.Rect> _documentInteractionControllerRectForPreview__handler {
 			set {
-				UP_UIDocumentInteractionControllerDelegate_set__documentInteractionControllerRectForPreview__handler(Uuid, value==null? "":_CallbackCache._Add(new _CallbackCache.HelperDelegate(_set__documentInteractionControllerRectForPreview__handler_value_callback), value, this));
+				UP_UIDocumentInteractionControllerDelegate_set__documentInteractionControllerRectForPreview__handler(Uuid, value==null? "":_CallbackCache._Add(_set__documentInteractionControllerRectForPreview__handler_value_callback, value, this));
 			}
 		}
 
@@ -150,7 +150,7 @@ namespace TELREVIK.iOS.Native.UIKit {
 		
 		private System.Func<UIDocumentInteractionController, UIViewController> _documentInteractionControllerViewControllerForPreview__handler {
 			set {
-				UP_UIDocumentInteractionControllerDelegate_set__documentInteractionControllerViewControllerForPreview__handler(Uuid, value==null? "":_CallbackCache._Add(new _CallbackCache.HelperDelegate(_set__documentInteractionControllerViewControllerForPreview__handler_value_callback), value, this));
+				UP_UIDocumentInteractionControllerDelegate_set__documentInteractionControllerViewControllerForPreview__handler(Uuid, value==null? "":_CallbackCache._Add(_set__documentInteractionControllerViewControllerForPreview__handler_value_callback, value, this));
 			}
 		}
 
@@ -167,7 +167,7 @@ namespace TELREVIK.iOS.Native.UIKit {
 		
 		private System.Func<UIDocumentInteractionController, UIView> _documentInteractionControllerViewForPreview__handler {
 			set {
-				UP_UIDocumentInteractionControllerDelegate_set__documentInteractionControllerViewForPreview__handler(Uuid, value==null? "":_CallbackCache._Add(new _CallbackCache.HelperDelegate(_set__documentInteractionControllerViewForPreview__handler_value_callback), value, this));
+				UP_UIDocumentInteractionControllerDelegate_set__documentInteractionControllerViewForPreview__handler(Uuid, value==null? "":_CallbackCache._Add(_set__documentInteractionControllerViewForPreview__handler_value_callback, value, this));
 			}
 		}
 
@@ -183,7 +183,7 @@ namespace TELREVIK.iOS.Native.UIKit {
 		
 		private System.Action<UIDocumentInteractionController> _documentInteractionControllerWillBeginPreview__handler {
 			set {
-				UP_UIDocumentInteractionControllerDelegate_set__documentInteractionControllerWillBeginPreview__handler(Uuid, value==null? "":_CallbackCache._Add(new _CallbackCache.HelperDelegate(_set__documentInteractionControllerWillBeginPreview__handler_value_callback), value, this));
+				UP_UIDocumentInteractionControllerDelegate_set__documentInteractionControllerWillBeginPreview__handler(Uuid, value==null? "":_CallbackCache._Add(_set__documentInteractionControllerWillBeginPreview__handler_value_callback, value, this));
 			}
 		}
 
@@ -196,7 +196,7 @@ namespace TELREVIK.iOS.Native.UIKit {
 		
 		private System.Action<UIDocumentInteractionController> _documentInteractionControllerWillPresentOpenInMenu__handler {
 			set {
-				UP_UIDocumentInteractionControllerDelegate_set__documentInteractionControllerWillPresentOpenInMenu__handler(Uuid, value==null? "":_CallbackCache._Add(new _CallbackCache.HelperDelegate(_set__documentInteractionControllerWillPresentOpenInMenu__handler_value_callback), value, this));
+				UP_UIDocumentInteractionControllerDelegate_set__documentInteractionControllerWillPresentOpenInMenu__handler(Uuid, value==null? "":_CallbackCache._Add(_set__documentInteractionControllerWillPresentOpenInMenu__handler_value_callback, value, this));
 			}
 		}
 
@@ -209,7 +209,7 @@ namespace TELREVIK.iOS.Native.UIKit {
 		
 		private System.Action<UIDocumentInteractionController> _documentInteractionControllerWillPresentOptionsMenu__handler {
 			set {
-				UP_UIDocumentInteractionControllerDelegate_set__documentInteractionControllerWillPresentOptionsMenu__handler(Uuid, value==null? "":_CallbackCache._Add(new _CallbackCache.HelperDelegate(_set__documentInteractionControllerWillPresentOptionsMenu__handler_value_callback), value, this));
+				UP_UIDocumentInteractionControllerDelegate_set__documentInteractionControllerWillPresentOptionsMenu__handler(Uuid, value==null? "":_CallbackCache._Add(_set__documentInteractionControllerWillPresentOptionsMenu__handler_value_callback, value, this));
 			}
 		}
 
