@@ -119,10 +119,9 @@ namespace TELREVIK.iOS.Native.AssetsLibrary
         }
 
         public virtual ALAssetOrientation Orientation() {
-            int retVal = UP_ALAssetRepresentation_orientation(Uuid);
             // The raw int is cast without range checks, so an unknown native value becomes an
             // unnamed ALAssetOrientation value instead of throwing.
-            return (ALAssetOrientation)retVal;
+            return (ALAssetOrientation)UP_ALAssetRepresentation_orientation(Uuid);
         }
 
         public virtual float Scale() {

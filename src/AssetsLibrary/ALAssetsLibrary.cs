@@ -120,8 +120,7 @@ namespace TELREVIK.iOS.Native.AssetsLibrary
         {
             // The native integer is cast straight to the enum, so any value the native side
             // returns outside the defined members passes through unchanged.
-            int proxyReturn = UP_ALAssetsLibrary_authorizationStatus();
-            return (ALAuthorizationStatus)proxyReturn;
+            return (ALAuthorizationStatus)UP_ALAssetsLibrary_authorizationStatus();
         }
 
         public static void DisableSharedPhotoStreamsSupport()

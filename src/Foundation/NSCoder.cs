@@ -109,29 +109,21 @@ namespace TELREVIK.iOS.Native.Foundation {
 		
 		#region Public Methods
 		public virtual bool AllowsKeyedCoding() {
-			bool returnValue = UP_NSCoder_allowsKeyedCoding( Uuid );
-			
-			return returnValue;
+			return UP_NSCoder_allowsKeyedCoding( Uuid );
 		}
 				
 		public virtual bool ContainsValue( string key ) {
-			bool returnValue = UP_NSCoder_containsValueForKey_( Uuid, key );
-			
-			return returnValue;
+			return UP_NSCoder_containsValueForKey_( Uuid, key );
 		}
 				
 		public virtual bool DecodeBool( string key ) {
-			bool returnValue = UP_NSCoder_decodeBoolForKey_( Uuid, key );
-			
-			return returnValue;
+			return UP_NSCoder_decodeBoolForKey_( Uuid, key );
 		}
 				
 		public virtual UnityEngine.Matrix4x4 DecodeCGAffineTransform( string key ) {
 			// The deserialized result is boxed and then unboxed to Matrix4x4; if the serializer
 			// returns null or another type, this cast throws rather than yielding a default.
-			UnityEngine.Matrix4x4 returnValue = (UnityEngine.Matrix4x4)_Serializer._Deserialize( UP_NSCoder_decodeCGAffineTransformForKey_( Uuid, key ) );
-			
-			return returnValue;
+			return (UnityEngine.Matrix4x4)_Serializer._Deserialize( UP_NSCoder_decodeCGAffineTransformForKey_( Uuid, key ) );
 		}
 				
 		/// <summary>
@@ -139,24 +131,18 @@ namespace TELREVIK.iOS.Native.Foundation {
 		/// zero vector.
 		/// </summary>
 		public virtual UnityEngine.Vector2 DecodeCGPoint( string key ) {
-			UnityEngine.Vector2 returnValue = (UnityEngine.Vector2)_Serializer._Deserialize( UP_NSCoder_decodeCGPointForKey_( Uuid, key ) );
-			
-			return returnValue;
+			return (UnityEngine.Vector2)_Serializer._Deserialize( UP_NSCoder_decodeCGPointForKey_( Uuid, key ) );
 		}
 				
 		public virtual UnityEngine.Rect DecodeCGRect( string key ) {
-			UnityEngine.Rect returnValue = (UnityEngine.Rect)_Serializer._Deserialize( UP_NSCoder_decodeCGRectForKey_( Uuid, key ) );
-			
-			return returnValue;
+			return (UnityEngine.Rect)_Serializer._Deserialize( UP_NSCoder_decodeCGRectForKey_( Uuid, key ) );
 		}
 				
 		/// <summary>
 		/// Size is unboxed the same way, so a null payload throws here too.
 		/// </summary>
 		public virtual TELREVIK.Utils.Size DecodeCGSize( string key ) {
-			TELREVIK.Utils.Size returnValue = (TELREVIK.Utils.Size)_Serializer._Deserialize( UP_NSCoder_decodeCGSizeForKey_( Uuid, key ) );
-			
-			return returnValue;
+			return (TELREVIK.Utils.Size)_Serializer._Deserialize( UP_NSCoder_decodeCGSizeForKey_( Uuid, key ) );
 		}
 				
 		public virtual NSData DecodeDataObject() {
@@ -164,21 +150,15 @@ namespace TELREVIK.iOS.Native.Foundation {
 			
 			// The native result is a uuid string, and _ObjectCache maps it to a managed NSData;
 			// the "as" cast yields null instead of throwing on a type mismatch.
-			NSData returnValue = _ObjectCache._Create(typeof(NSData), nativeResult) as NSData;
-			
-			return returnValue;
+			return _ObjectCache._Create(typeof(NSData), nativeResult) as NSData;
 		}
 				
 		public virtual double DecodeDouble( string key ) {
-			double returnValue = UP_NSCoder_decodeDoubleForKey_( Uuid, key );
-			
-			return returnValue;
+			return UP_NSCoder_decodeDoubleForKey_( Uuid, key );
 		}
 				
 		public virtual float DecodeFloat( string key ) {
-			float returnValue = UP_NSCoder_decodeFloatForKey_( Uuid, key );
-			
-			return returnValue;
+			return UP_NSCoder_decodeFloatForKey_( Uuid, key );
 		}
 				
 		/// <summary>
@@ -186,27 +166,19 @@ namespace TELREVIK.iOS.Native.Foundation {
 		/// native value arrives already narrowed to int.
 		/// </summary>
 		public virtual int DecodeInt32( string key ) {
-			int returnValue = UP_NSCoder_decodeInt32ForKey_( Uuid, key );
-			
-			return returnValue;
+			return UP_NSCoder_decodeInt32ForKey_( Uuid, key );
 		}
 				
 		public virtual long DecodeInt64( string key ) {
-			long returnValue = UP_NSCoder_decodeInt64ForKey_( Uuid, key );
-			
-			return returnValue;
+			return UP_NSCoder_decodeInt64ForKey_( Uuid, key );
 		}
 				
 		public virtual int DecodeInteger( string key ) {
-			int returnValue = UP_NSCoder_decodeIntegerForKey_( Uuid, key );
-			
-			return returnValue;
+			return UP_NSCoder_decodeIntegerForKey_( Uuid, key );
 		}
 				
 		public virtual int DecodeInt( string key ) {
-			int returnValue = UP_NSCoder_decodeIntForKey_( Uuid, key );
-			
-			return returnValue;
+			return UP_NSCoder_decodeIntForKey_( Uuid, key );
 		}
 				
 		/// <summary>
@@ -214,21 +186,15 @@ namespace TELREVIK.iOS.Native.Foundation {
 		/// order of the matching unkeyed encodes.
 		/// </summary>
 		public virtual object DecodeObject() {
-			object returnValue = _Serializer._Deserialize( UP_NSCoder_decodeObject( Uuid ) );
-			
-			return returnValue;
+			return _Serializer._Deserialize( UP_NSCoder_decodeObject( Uuid ) );
 		}
 				
 		public virtual object DecodeObject( string key ) {
-			object returnValue = _Serializer._Deserialize( UP_NSCoder_decodeObjectForKey_( Uuid, key ) );
-			
-			return returnValue;
+			return _Serializer._Deserialize( UP_NSCoder_decodeObjectForKey_( Uuid, key ) );
 		}
 				
 		public virtual object DecodePropertyList( string key ) {
-			object returnValue = _Serializer._Deserialize( UP_NSCoder_decodePropertyListForKey_( Uuid, key ) );
-			
-			return returnValue;
+			return _Serializer._Deserialize( UP_NSCoder_decodePropertyListForKey_( Uuid, key ) );
 		}
 				
 		public virtual void EncodeBool( bool boolv, string key ) {
@@ -319,18 +285,14 @@ namespace TELREVIK.iOS.Native.Foundation {
 		}
 				
 		public virtual bool RequiresSecureCoding() {
-			bool returnValue = UP_NSCoder_requiresSecureCoding( Uuid );
-			
-			return returnValue;
+			return UP_NSCoder_requiresSecureCoding( Uuid );
 		}
 				
 		/// <summary>
 		/// The native version number comes back unsigned.
 		/// </summary>
 		public virtual uint SystemVersion() {
-			uint returnValue = UP_NSCoder_systemVersion( Uuid );
-			
-			return returnValue;
+			return UP_NSCoder_systemVersion( Uuid );
 		}
 		#endregion
 		

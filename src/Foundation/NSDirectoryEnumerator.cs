@@ -66,24 +66,18 @@ namespace TELREVIK.iOS.Native.Foundation {
 		/// dictionary.
 		/// </summary>
 		public virtual Dictionary<object, object> DirectoryAttributes() {
-			Dictionary<object, object> returnValue = _Serializer._Deserialize( UP_NSDirectoryEnumerator_directoryAttributes( Uuid ) ) as Dictionary<object, object>;
-			
-			return returnValue;
+			return _Serializer._Deserialize( UP_NSDirectoryEnumerator_directoryAttributes( Uuid ) ) as Dictionary<object, object>;
 		}
 				
 		public virtual Dictionary<object, object> FileAttributes() {
-			Dictionary<object, object> returnValue = _Serializer._Deserialize( UP_NSDirectoryEnumerator_fileAttributes( Uuid ) ) as Dictionary<object, object>;
-			
-			return returnValue;
+			return _Serializer._Deserialize( UP_NSDirectoryEnumerator_fileAttributes( Uuid ) ) as Dictionary<object, object>;
 		}
 				
 		/// <summary>
 		/// Depth of the current entry, returned unsigned.
 		/// </summary>
 		public virtual uint Level() {
-			uint returnValue = UP_NSDirectoryEnumerator_level( Uuid );
-			
-			return returnValue;
+			return UP_NSDirectoryEnumerator_level( Uuid );
 		}
 				
 		/// <summary>

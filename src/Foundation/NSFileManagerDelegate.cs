@@ -30,8 +30,7 @@ namespace TELREVIK.iOS.Native.Foundation
             var _fileManager_1 = _ObjectCache._Create(typeof(NSFileManager), args["fileManager"] as string) as NSFileManager;
             var _srcPath_2 = args["srcPath"] as string;
             var _dstPath_3 = args["dstPath"] as string;
-            var _retval = _Serializer._Serialize(_callback(_fileManager_1, _srcPath_2, _dstPath_3));
-            return _retval;
+            return _Serializer._Serialize(_callback(_fileManager_1, _srcPath_2, _dstPath_3));
         }
 
         #endregion
@@ -60,8 +59,7 @@ namespace TELREVIK.iOS.Native.Foundation
             var _fileManager_1 = _ObjectCache._Create(typeof(NSFileManager), args["fileManager"] as string) as NSFileManager;
             var _srcURL_2 = _ObjectCache._Create(typeof(NSURL), args["srcURL"] as string) as NSURL;
             var _dstURL_3 = _ObjectCache._Create(typeof(NSURL), args["dstURL"] as string) as NSURL;
-            var _retval = _Serializer._Serialize(_callback(_fileManager_1, _srcURL_2, _dstURL_3));
-            return _retval;
+            return _Serializer._Serialize(_callback(_fileManager_1, _srcURL_2, _dstURL_3));
         }
 
         #endregion
@@ -90,8 +88,7 @@ namespace TELREVIK.iOS.Native.Foundation
             var _fileManager_1 = _ObjectCache._Create(typeof(NSFileManager), args["fileManager"] as string) as NSFileManager;
             var _srcPath_2 = args["srcPath"] as string;
             var _dstPath_3 = args["dstPath"] as string;
-            var _retval = _Serializer._Serialize(_callback(_fileManager_1, _srcPath_2, _dstPath_3));
-            return _retval;
+            return _Serializer._Serialize(_callback(_fileManager_1, _srcPath_2, _dstPath_3));
         }
 
         #endregion
@@ -120,8 +117,7 @@ namespace TELREVIK.iOS.Native.Foundation
             var _fileManager_1 = _ObjectCache._Create(typeof(NSFileManager), args["fileManager"] as string) as NSFileManager;
             var _srcURL_2 = _ObjectCache._Create(typeof(NSURL), args["srcURL"] as string) as NSURL;
             var _dstURL_3 = _ObjectCache._Create(typeof(NSURL), args["dstURL"] as string) as NSURL;
-            var _retval = _Serializer._Serialize(_callback(_fileManager_1, _srcURL_2, _dstURL_3));
-            return _retval;
+            return _Serializer._Serialize(_callback(_fileManager_1, _srcURL_2, _dstURL_3));
         }
 
         #endregion
@@ -150,8 +146,7 @@ namespace TELREVIK.iOS.Native.Foundation
             var _fileManager_1 = _ObjectCache._Create(typeof(NSFileManager), args["fileManager"] as string) as NSFileManager;
             var _srcPath_2 = args["srcPath"] as string;
             var _dstPath_3 = args["dstPath"] as string;
-            var _retval = _Serializer._Serialize(_callback(_fileManager_1, _srcPath_2, _dstPath_3));
-            return _retval;
+            return _Serializer._Serialize(_callback(_fileManager_1, _srcPath_2, _dstPath_3));
         }
 
         #endregion
@@ -180,8 +175,7 @@ namespace TELREVIK.iOS.Native.Foundation
             var _fileManager_1 = _ObjectCache._Create(typeof(NSFileManager), args["fileManager"] as string) as NSFileManager;
             var _srcURL_2 = _ObjectCache._Create(typeof(NSURL), args["srcURL"] as string) as NSURL;
             var _dstURL_3 = _ObjectCache._Create(typeof(NSURL), args["dstURL"] as string) as NSURL;
-            var _retval = _Serializer._Serialize(_callback(_fileManager_1, _srcURL_2, _dstURL_3));
-            return _retval;
+            return _Serializer._Serialize(_callback(_fileManager_1, _srcURL_2, _dstURL_3));
         }
 
         #endregion
@@ -211,8 +205,7 @@ namespace TELREVIK.iOS.Native.Foundation
             var _error_2 = _ObjectCache._Create(typeof(NSError), args["error"] as string) as NSError;
             var _srcPath_3 = args["srcPath"] as string;
             var _dstPath_4 = args["dstPath"] as string;
-            var _retval = _Serializer._Serialize(_callback(_fileManager_1, _error_2, _srcPath_3, _dstPath_4));
-            return _retval;
+            return _Serializer._Serialize(_callback(_fileManager_1, _error_2, _srcPath_3, _dstPath_4));
         }
 
         #endregion
@@ -242,8 +235,7 @@ namespace TELREVIK.iOS.Native.Foundation
             var _error_2 = _ObjectCache._Create(typeof(NSError), args["error"] as string) as NSError;
             var _srcURL_3 = _ObjectCache._Create(typeof(NSURL), args["srcURL"] as string) as NSURL;
             var _dstURL_4 = _ObjectCache._Create(typeof(NSURL), args["dstURL"] as string) as NSURL;
-            var _retval = _Serializer._Serialize(_callback(_fileManager_1, _error_2, _srcURL_3, _dstURL_4));
-            return _retval;
+            return _Serializer._Serialize(_callback(_fileManager_1, _error_2, _srcURL_3, _dstURL_4));
         }
 
         #endregion
@@ -273,8 +265,7 @@ namespace TELREVIK.iOS.Native.Foundation
             var _error_2 = _ObjectCache._Create(typeof(NSError), args["error"] as string) as NSError;
             var _srcPath_3 = args["srcPath"] as string;
             var _dstPath_4 = args["dstPath"] as string;
-            var _retval = _Serializer._Serialize(_callback(_fileManager_1, _error_2, _srcPath_3, _dstPath_4));
-            return _retval;
+            return _Serializer._Serialize(_callback(_fileManager_1, _error_2, _srcPath_3, _dstPath_4));
         }
 
         #endregion
@@ -304,8 +295,7 @@ namespace TELREVIK.iOS.Native.Foundation
             var _error_2 = _ObjectCache._Create(typeof(NSError), args["error"] as string) as NSError;
             var _srcURL_3 = _ObjectCache._Create(typeof(NSURL), args["srcURL"] as string) as NSURL;
             var _dstURL_4 = _ObjectCache._Create(typeof(NSURL), args["dstURL"] as string) as NSURL;
-            var _retval = _Serializer._Serialize(_callback(_fileManager_1, _error_2, _srcURL_3, _dstURL_4));
-            return _retval;
+            return _Serializer._Serialize(_callback(_fileManager_1, _error_2, _srcURL_3, _dstURL_4));
         }
 
         #endregion
@@ -335,8 +325,7 @@ namespace TELREVIK.iOS.Native.Foundation
             var _error_2 = _ObjectCache._Create(typeof(NSError), args["error"] as string) as NSError;
             var _srcPath_3 = args["srcPath"] as string;
             var _dstPath_4 = args["dstPath"] as string;
-            var _retval = _Serializer._Serialize(_callback(_fileManager_1, _error_2, _srcPath_3, _dstPath_4));
-            return _retval;
+            return _Serializer._Serialize(_callback(_fileManager_1, _error_2, _srcPath_3, _dstPath_4));
         }
 
         #endregion
@@ -366,8 +355,7 @@ namespace TELREVIK.iOS.Native.Foundation
             var _error_2 = _ObjectCache._Create(typeof(NSError), args["error"] as string) as NSError;
             var _srcURL_3 = _ObjectCache._Create(typeof(NSURL), args["srcURL"] as string) as NSURL;
             var _dstURL_4 = _ObjectCache._Create(typeof(NSURL), args["dstURL"] as string) as NSURL;
-            var _retval = _Serializer._Serialize(_callback(_fileManager_1, _error_2, _srcURL_3, _dstURL_4));
-            return _retval;
+            return _Serializer._Serialize(_callback(_fileManager_1, _error_2, _srcURL_3, _dstURL_4));
         }
 
         #endregion
@@ -396,8 +384,7 @@ namespace TELREVIK.iOS.Native.Foundation
             var _fileManager_1 = _ObjectCache._Create(typeof(NSFileManager), args["fileManager"] as string) as NSFileManager;
             var _error_2 = _ObjectCache._Create(typeof(NSError), args["error"] as string) as NSError;
             var _path_3 = args["path"] as string;
-            var _retval = _Serializer._Serialize(_callback(_fileManager_1, _error_2, _path_3));
-            return _retval;
+            return _Serializer._Serialize(_callback(_fileManager_1, _error_2, _path_3));
         }
 
         #endregion
@@ -426,8 +413,7 @@ namespace TELREVIK.iOS.Native.Foundation
             var _fileManager_1 = _ObjectCache._Create(typeof(NSFileManager), args["fileManager"] as string) as NSFileManager;
             var _error_2 = _ObjectCache._Create(typeof(NSError), args["error"] as string) as NSError;
             var _URL_3 = _ObjectCache._Create(typeof(NSURL), args["URL"] as string) as NSURL;
-            var _retval = _Serializer._Serialize(_callback(_fileManager_1, _error_2, _URL_3));
-            return _retval;
+            return _Serializer._Serialize(_callback(_fileManager_1, _error_2, _URL_3));
         }
 
         #endregion
@@ -455,8 +441,7 @@ namespace TELREVIK.iOS.Native.Foundation
             var _callback = _callbackGeneric as Func<NSFileManager, string, bool>;
             var _fileManager_1 = _ObjectCache._Create(typeof(NSFileManager), args["fileManager"] as string) as NSFileManager;
             var _path_2 = args["path"] as string;
-            var _retval = _Serializer._Serialize(_callback(_fileManager_1, _path_2));
-            return _retval;
+            return _Serializer._Serialize(_callback(_fileManager_1, _path_2));
         }
 
         #endregion
@@ -484,8 +469,7 @@ namespace TELREVIK.iOS.Native.Foundation
             var _callback = _callbackGeneric as Func<NSFileManager, NSURL, bool>;
             var _fileManager_1 = _ObjectCache._Create(typeof(NSFileManager), args["fileManager"] as string) as NSFileManager;
             var _URL_2 = _ObjectCache._Create(typeof(NSURL), args["URL"] as string) as NSURL;
-            var _retval = _Serializer._Serialize(_callback(_fileManager_1, _URL_2));
-            return _retval;
+            return _Serializer._Serialize(_callback(_fileManager_1, _URL_2));
         }
 
         #endregion

@@ -469,8 +469,7 @@ namespace TELREVIK.iOS.Native.Foundation
 		public virtual NSPropertyListFormat Output() {
 			// The native format arrives as a plain integer and is cast to the enum unchecked, so a
 			// value the enum lacks still comes through.
-			int _retVal = UP_NSKeyedArchiver_outputFormat(Uuid);
-			return (NSPropertyListFormat)_retVal;
+			return (NSPropertyListFormat)UP_NSKeyedArchiver_outputFormat(Uuid);
 		}
 
 		/// <summary>

@@ -244,10 +244,9 @@ namespace TELREVIK.iOS.Native.Foundation
 			object anObject = _Serializer._Deserialize(args["anObject"]);
 			// The handler's result is serialized before returning; a null result is serialized as
 			// well, and its meaning is left to the native side.
-			string _retVal = _Serializer._Serialize(callback(
+			return _Serializer._Serialize(callback(
 				archiver,
 				anObject));
-			return _retVal;
 		}
 		new private Action<NSKeyedArchiver, object, object> _archiver_willReplaceObject_withObject__handler {
 			set {

@@ -284,9 +284,8 @@ namespace TELREVIK.iOS.Native.Foundation
 		public static object UnarchiveObject(NSData data) {
 			// Null data is sent as an empty id. The native result is the serialized root object,
 			// rebuilt here as DecodeObject does.
-			string _retVal = UP_NSKeyedUnarchiver_unarchiveObjectWithData_(
-				(data == null) ? "" : data.Uuid);
-			return _Serializer._Deserialize(_retVal);
+			return _Serializer._Deserialize(UP_NSKeyedUnarchiver_unarchiveObjectWithData_(
+				(data == null) ? "" : data.Uuid));
 		}
 
 		/// <summary>
@@ -300,8 +299,7 @@ namespace TELREVIK.iOS.Native.Foundation
 		public static object UnarchiveObject(string path) {
 			// The file path is passed as given, with no checks on this side; the result is
 			// rebuilt as in the data overload.
-			string _retVal = UP_NSKeyedUnarchiver_unarchiveObjectWithFile_(path);
-			return _Serializer._Deserialize(_retVal);
+			return _Serializer._Deserialize(UP_NSKeyedUnarchiver_unarchiveObjectWithFile_(path));
 		}
 
 		/// <summary>

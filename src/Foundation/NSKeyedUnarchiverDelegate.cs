@@ -48,8 +48,7 @@ public class NSKeyedUnarchiverDelegate : _IosBaseDelegate {
 		var anObject = _Serializer._Deserialize(args["anObject"]);
 		// The handler's return value is serialized back to native, so it must be something
 		// _Serializer can encode; the base implementation returns null.
-		var ret_ = _Serializer._Serialize(_callback(unarchiver, anObject));
-		return ret_;
+		return _Serializer._Serialize(_callback(unarchiver, anObject));
 	}
 	#endregion
 

@@ -76,8 +76,7 @@ public class NSPropertyListSerialization : NSObject {
 	/// </summary>
 	public static object PropertyList(NSData data, uint opt, NSPropertyListFormat format, NSError error) {
 		// Null data or error becomes an empty uuid string before the native call.
-		string uuid = NSPropertyListSerialization.UP_NSPropertyListSerialization_propertyListWithData_options_format_error_(data == null ? "" : data.Uuid, opt, (int)format, error == null ? "" : error.Uuid);
-		return _Serializer._Deserialize(uuid);
+		return _Serializer._Deserialize(NSPropertyListSerialization.UP_NSPropertyListSerialization_propertyListWithData_options_format_error_(data == null ? "" : data.Uuid, opt, (int)format, error == null ? "" : error.Uuid));
 	}
 	#endregion
 

@@ -144,8 +144,7 @@ namespace TELREVIK.iOS.Native.UIKit {
 			var controller = _ObjectCache._Create(typeof(UIDocumentInteractionController), args["controller"] as string) as UIDocumentInteractionController;
 			// Serializes the default Rect as well, so an override that returns new Rect() sends an
 			// all-zero rect rather than nothing.
-			var _r = _Serializer._Serialize(_callback(controller));
-			return _r;
+			return _Serializer._Serialize(_callback(controller));
 		}
 		
 		private System.Func<UIDocumentInteractionController, UIViewController> _documentInteractionControllerViewControllerForPreview__handler {
@@ -161,8 +160,7 @@ namespace TELREVIK.iOS.Native.UIKit {
 		private static System.Object _set__documentInteractionControllerViewControllerForPreview__handler_value_callback(System.Delegate _callbackGeneric, Dictionary<string, System.Object> args) {
 			var _callback = _callbackGeneric as System.Func<UIDocumentInteractionController, UIViewController>;
 			var controller = _ObjectCache._Create(typeof(UIDocumentInteractionController), args["controller"] as string) as UIDocumentInteractionController;
-			var _r = _Serializer._Serialize(_callback(controller));
-			return _r;
+			return _Serializer._Serialize(_callback(controller));
 		}
 		
 		private System.Func<UIDocumentInteractionController, UIView> _documentInteractionControllerViewForPreview__handler {
@@ -177,8 +175,7 @@ namespace TELREVIK.iOS.Native.UIKit {
 		private static System.Object _set__documentInteractionControllerViewForPreview__handler_value_callback(System.Delegate _callbackGeneric, Dictionary<string, System.Object> args) {
 			var _callback = _callbackGeneric as System.Func<UIDocumentInteractionController, UIView>;
 			var controller = _ObjectCache._Create(typeof(UIDocumentInteractionController), args["controller"] as string) as UIDocumentInteractionController;
-			var _r = _Serializer._Serialize(_callback(controller));
-			return _r;
+			return _Serializer._Serialize(_callback(controller));
 		}
 		
 		private System.Action<UIDocumentInteractionController> _documentInteractionControllerWillBeginPreview__handler {
