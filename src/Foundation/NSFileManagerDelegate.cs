@@ -476,7 +476,7 @@ namespace TELREVIK.iOS.Native.Foundation
         
     #endregion
 
-        #region Auto-generated code for ?
+        #region Auto-generated constructors and optional-method registration
         
         protected NSFileManagerDelegate(_NewHelper helper, string className) : base(helper, className) {}
 
@@ -491,89 +491,89 @@ namespace TELREVIK.iOS.Native.Foundation
         protected override void _InitImplementedMethods() {
             base._InitImplementedMethods();
             var baseType = typeof(NSFileManagerDelegate);
-            var _initMethodNames_1 = new List<string>();
+            var _initMethodNames = new List<string>();
             if (new Func<NSFileManager, string, string, bool>(ShouldCopyItemAtPath).Method.DeclaringType != baseType) {
                 _fileManager_shouldCopyItemAtPath_toPath__handler_ref = ShouldCopyItemAtPath;
                 _fileManager_shouldCopyItemAtPath_toPath__handler = _fileManager_shouldCopyItemAtPath_toPath__handler_ref;
-                _initMethodNames_1.Add("fileManager:shouldCopyItemAtPath:toPath:");
+                _initMethodNames.Add("fileManager:shouldCopyItemAtPath:toPath:");
             }
             if (new Func<NSFileManager, NSURL, NSURL, bool>(ShouldCopyItemAt).Method.DeclaringType != baseType) {
                 _fileManager_shouldCopyItemAtURL_toURL__handler_ref = ShouldCopyItemAt;
                 _fileManager_shouldCopyItemAtURL_toURL__handler = _fileManager_shouldCopyItemAtURL_toURL__handler_ref;
-                _initMethodNames_1.Add("fileManager:shouldCopyItemAtURL:toURL:");
+                _initMethodNames.Add("fileManager:shouldCopyItemAtURL:toURL:");
             }
             if (new Func<NSFileManager, string, string, bool>(ShouldLinkItemAtPath).Method.DeclaringType != baseType) {
                 _fileManager_shouldLinkItemAtPath_toPath__handler_ref = ShouldLinkItemAtPath;
                 _fileManager_shouldLinkItemAtPath_toPath__handler = _fileManager_shouldLinkItemAtPath_toPath__handler_ref;
-                _initMethodNames_1.Add("fileManager:shouldLinkItemAtPath:toPath:");
+                _initMethodNames.Add("fileManager:shouldLinkItemAtPath:toPath:");
             }
             if (new Func<NSFileManager, NSURL, NSURL, bool>(ShouldLinkItemAt).Method.DeclaringType != baseType) {
                 _fileManager_shouldLinkItemAtURL_toURL__handler_ref = ShouldLinkItemAt;
                 _fileManager_shouldLinkItemAtURL_toURL__handler = _fileManager_shouldLinkItemAtURL_toURL__handler_ref;
-                _initMethodNames_1.Add("fileManager:shouldLinkItemAtURL:toURL:");
+                _initMethodNames.Add("fileManager:shouldLinkItemAtURL:toURL:");
             }
             if (new Func<NSFileManager, string, string, bool>(ShouldMoveItemAtPath).Method.DeclaringType != baseType) {
                 _fileManager_shouldMoveItemAtPath_toPath__handler_ref = ShouldMoveItemAtPath;
                 _fileManager_shouldMoveItemAtPath_toPath__handler = _fileManager_shouldMoveItemAtPath_toPath__handler_ref;
-                _initMethodNames_1.Add("fileManager:shouldMoveItemAtPath:toPath:");
+                _initMethodNames.Add("fileManager:shouldMoveItemAtPath:toPath:");
             }
             if (new Func<NSFileManager, NSURL, NSURL, bool>(ShouldMoveItemAt).Method.DeclaringType != baseType) {
                 _fileManager_shouldMoveItemAtURL_toURL__handler_ref = ShouldMoveItemAt;
                 _fileManager_shouldMoveItemAtURL_toURL__handler = _fileManager_shouldMoveItemAtURL_toURL__handler_ref;
-                _initMethodNames_1.Add("fileManager:shouldMoveItemAtURL:toURL:");
+                _initMethodNames.Add("fileManager:shouldMoveItemAtURL:toURL:");
             }
             if (new Func<NSFileManager, NSError, string, string, bool>(ShouldProceedAfterErrorInCopying).Method.DeclaringType != baseType) {
                 _fileManager_shouldProceedAfterError_copyingItemAtPath_toPath__handler_ref = ShouldProceedAfterErrorInCopying;
                 _fileManager_shouldProceedAfterError_copyingItemAtPath_toPath__handler = _fileManager_shouldProceedAfterError_copyingItemAtPath_toPath__handler_ref;
-                _initMethodNames_1.Add("fileManager:shouldProceedAfterError:copyingItemAtPath:toPath:");
+                _initMethodNames.Add("fileManager:shouldProceedAfterError:copyingItemAtPath:toPath:");
             }
             if (new Func<NSFileManager, NSError, NSURL, NSURL, bool>(ShouldProceedAfterErrorInCopying).Method.DeclaringType != baseType) {
                 _fileManager_shouldProceedAfterError_copyingItemAtURL_toURL__handler_ref = ShouldProceedAfterErrorInCopying;
                 _fileManager_shouldProceedAfterError_copyingItemAtURL_toURL__handler = _fileManager_shouldProceedAfterError_copyingItemAtURL_toURL__handler_ref;
-                _initMethodNames_1.Add("fileManager:shouldProceedAfterError:copyingItemAtURL:toURL:");
+                _initMethodNames.Add("fileManager:shouldProceedAfterError:copyingItemAtURL:toURL:");
             }
             if (new Func<NSFileManager, NSError, string, string, bool>(ShouldProceedAfterErrorInLinking).Method.DeclaringType != baseType) {
                 _fileManager_shouldProceedAfterError_linkingItemAtPath_toPath__handler_ref = ShouldProceedAfterErrorInLinking;
                 _fileManager_shouldProceedAfterError_linkingItemAtPath_toPath__handler = _fileManager_shouldProceedAfterError_linkingItemAtPath_toPath__handler_ref;
-                _initMethodNames_1.Add("fileManager:shouldProceedAfterError:linkingItemAtPath:toPath:");
+                _initMethodNames.Add("fileManager:shouldProceedAfterError:linkingItemAtPath:toPath:");
             }
             if (new Func<NSFileManager, NSError, NSURL, NSURL, bool>(ShouldProceedAfterErrorInLinking).Method.DeclaringType != baseType) {
                 _fileManager_shouldProceedAfterError_linkingItemAtURL_toURL__handler_ref = ShouldProceedAfterErrorInLinking;
                 _fileManager_shouldProceedAfterError_linkingItemAtURL_toURL__handler = _fileManager_shouldProceedAfterError_linkingItemAtURL_toURL__handler_ref;
-                _initMethodNames_1.Add("fileManager:shouldProceedAfterError:linkingItemAtURL:toURL:");
+                _initMethodNames.Add("fileManager:shouldProceedAfterError:linkingItemAtURL:toURL:");
             }
             if (new Func<NSFileManager, NSError, string, string, bool>(ShouldProceedAfterErrorInMoving).Method.DeclaringType != baseType) {
                 _fileManager_shouldProceedAfterError_movingItemAtPath_toPath__handler_ref = ShouldProceedAfterErrorInMoving;
                 _fileManager_shouldProceedAfterError_movingItemAtPath_toPath__handler = _fileManager_shouldProceedAfterError_movingItemAtPath_toPath__handler_ref;
-                _initMethodNames_1.Add("fileManager:shouldProceedAfterError:movingItemAtPath:toPath:");
+                _initMethodNames.Add("fileManager:shouldProceedAfterError:movingItemAtPath:toPath:");
             }
             if (new Func<NSFileManager, NSError, NSURL, NSURL, bool>(ShouldProceedAfterErrorInMoving).Method.DeclaringType != baseType) {
                 _fileManager_shouldProceedAfterError_movingItemAtURL_toURL__handler_ref = ShouldProceedAfterErrorInMoving;
                 _fileManager_shouldProceedAfterError_movingItemAtURL_toURL__handler = _fileManager_shouldProceedAfterError_movingItemAtURL_toURL__handler_ref;
-                _initMethodNames_1.Add("fileManager:shouldProceedAfterError:movingItemAtURL:toURL:");
+                _initMethodNames.Add("fileManager:shouldProceedAfterError:movingItemAtURL:toURL:");
             }
             if (new Func<NSFileManager, NSError, string, bool>(ShouldProceedAfterErrorInRemoving).Method.DeclaringType != baseType) {
                 _fileManager_shouldProceedAfterError_removingItemAtPath__handler_ref = ShouldProceedAfterErrorInRemoving;
                 _fileManager_shouldProceedAfterError_removingItemAtPath__handler = _fileManager_shouldProceedAfterError_removingItemAtPath__handler_ref;
-                _initMethodNames_1.Add("fileManager:shouldProceedAfterError:removingItemAtPath:");
+                _initMethodNames.Add("fileManager:shouldProceedAfterError:removingItemAtPath:");
             }
             if (new Func<NSFileManager, NSError, NSURL, bool>(ShouldProceedAfterErrorInRemoving).Method.DeclaringType != baseType) {
                 _fileManager_shouldProceedAfterError_removingItemAtURL__handler_ref = ShouldProceedAfterErrorInRemoving;
                 _fileManager_shouldProceedAfterError_removingItemAtURL__handler = _fileManager_shouldProceedAfterError_removingItemAtURL__handler_ref;
-                _initMethodNames_1.Add("fileManager:shouldProceedAfterError:removingItemAtURL:");
+                _initMethodNames.Add("fileManager:shouldProceedAfterError:removingItemAtURL:");
             }
             if (new Func<NSFileManager, string, bool>(ShouldRemoveItemAtPath).Method.DeclaringType != baseType) {
                 _fileManager_shouldRemoveItemAtPath__handler_ref = ShouldRemoveItemAtPath;
                 _fileManager_shouldRemoveItemAtPath__handler = _fileManager_shouldRemoveItemAtPath__handler_ref;
-                _initMethodNames_1.Add("fileManager:shouldRemoveItemAtPath:");
+                _initMethodNames.Add("fileManager:shouldRemoveItemAtPath:");
             }
             if (new Func<NSFileManager, NSURL, bool>(ShouldRemoveItemAt).Method.DeclaringType != baseType) {
                 _fileManager_shouldRemoveItemAtURL__handler_ref = ShouldRemoveItemAt;
                 _fileManager_shouldRemoveItemAtURL__handler = _fileManager_shouldRemoveItemAtURL__handler_ref;
-                _initMethodNames_1.Add("fileManager:shouldRemoveItemAtURL:");
+                _initMethodNames.Add("fileManager:shouldRemoveItemAtURL:");
             }
-            if (_initMethodNames_1.Count > 0) {
-                UP_ProtocolBase_add_optionals(Uuid, _Serializer._Serialize(_initMethodNames_1));
+            if (_initMethodNames.Count > 0) {
+                UP_ProtocolBase_add_optionals(Uuid, _Serializer._Serialize(_initMethodNames));
             }
         }
 

@@ -72,13 +72,13 @@ namespace TELREVIK.iOS.Native.Foundation
 
 			// Compared with a method's declaring type: if a subclass overrides the method, the
 			// bound delegate's method is declared on that subclass and not on this class.
-			Type derivedType = typeof(NSKeyedArchiverDelegate);
+			Type baseType = typeof(NSKeyedArchiverDelegate);
 			List<string> optionals = new List<string>();
 
 			// The binding is virtual, so DidEncodeObject resolves to the most derived override
 			// before the declaring type is checked.
 			if (new Action<NSKeyedArchiver, object>(DidEncodeObject).Method.DeclaringType !=
-					derivedType) {
+					baseType) {
 				_archiver_didEncodeObject__handler_ref =
 					DidEncodeObject;
 				_archiver_didEncodeObject__handler =
@@ -88,7 +88,7 @@ namespace TELREVIK.iOS.Native.Foundation
 			// This one returns a value, so a handler is registered only when a subclass overrides
 			// it; the base version returning null is never called natively.
 			if (new Func<NSKeyedArchiver, object, object>(WillEncodeObject).Method.DeclaringType !=
-					derivedType) {
+					baseType) {
 				_archiver_willEncodeObject__handler_ref =
 					WillEncodeObject;
 				_archiver_willEncodeObject__handler =
@@ -96,7 +96,7 @@ namespace TELREVIK.iOS.Native.Foundation
 				optionals.Add("archiver:willEncodeObject:");
 			}
 			if (new Action<NSKeyedArchiver, object, object>(WillReplaceObject).Method.DeclaringType !=
-					derivedType) {
+					baseType) {
 				_archiver_willReplaceObject_withObject__handler_ref =
 					WillReplaceObject;
 				_archiver_willReplaceObject_withObject__handler =
@@ -106,7 +106,7 @@ namespace TELREVIK.iOS.Native.Foundation
 			// DidFinish and WillFinish are checked separately, so a subclass may take one without
 			// the other.
 			if (new Action<NSKeyedArchiver>(DidFinish).Method.DeclaringType !=
-					derivedType) {
+					baseType) {
 				_archiverDidFinish__handler_ref =
 					DidFinish;
 				_archiverDidFinish__handler =
@@ -114,7 +114,7 @@ namespace TELREVIK.iOS.Native.Foundation
 				optionals.Add("archiverDidFinish:");
 			}
 			if (new Action<NSKeyedArchiver>(WillFinish).Method.DeclaringType !=
-					derivedType) {
+					baseType) {
 				_archiverWillFinish__handler_ref =
 					WillFinish;
 				_archiverWillFinish__handler =
@@ -180,10 +180,10 @@ namespace TELREVIK.iOS.Native.Foundation
 		public virtual void WillFinish(NSKeyedArchiver archiver) {}
 
 		/// <summary>
-		/// Hides a base member of the same name, so assigning here wires this class's native
-		/// setter, not the base one.
+		/// Assigning here registers the handler with this class's native setter under a callback
+		/// key; null clears it.
 		/// </summary>
-		new private Action<NSKeyedArchiver, object> _archiver_didEncodeObject__handler {
+		private Action<NSKeyedArchiver, object> _archiver_didEncodeObject__handler {
 			set {
 				UP_NSKeyedArchiverDelegate_set__archiver_didEncodeObject__handler(
 					Uuid,
@@ -221,7 +221,7 @@ namespace TELREVIK.iOS.Native.Foundation
 		/// <summary>
 		/// The archiver uses the returned object in place of the one about to be encoded.
 		/// </summary>
-		new private Func<NSKeyedArchiver, object, object> _archiver_willEncodeObject__handler {
+		private Func<NSKeyedArchiver, object, object> _archiver_willEncodeObject__handler {
 			set {
 				UP_NSKeyedArchiverDelegate_set__archiver_willEncodeObject__handler(
 					Uuid,
@@ -248,7 +248,7 @@ namespace TELREVIK.iOS.Native.Foundation
 				archiver,
 				anObject));
 		}
-		new private Action<NSKeyedArchiver, object, object> _archiver_willReplaceObject_withObject__handler {
+		private Action<NSKeyedArchiver, object, object> _archiver_willReplaceObject_withObject__handler {
 			set {
 				UP_NSKeyedArchiverDelegate_set__archiver_willReplaceObject_withObject__handler(
 					Uuid,
@@ -282,7 +282,7 @@ namespace TELREVIK.iOS.Native.Foundation
 		/// DidFinish and WillFinish share the same one-argument shape and differ only in which
 		/// native setter they register with.
 		/// </summary>
-		new private Action<NSKeyedArchiver> _archiverDidFinish__handler {
+		private Action<NSKeyedArchiver> _archiverDidFinish__handler {
 			set {
 				UP_NSKeyedArchiverDelegate_set__archiverDidFinish__handler(
 					Uuid,
@@ -306,7 +306,7 @@ namespace TELREVIK.iOS.Native.Foundation
 			callback(archiver);
 			return null;
 		}
-		new private Action<NSKeyedArchiver> _archiverWillFinish__handler {
+		private Action<NSKeyedArchiver> _archiverWillFinish__handler {
 			set {
 				UP_NSKeyedArchiverDelegate_set__archiverWillFinish__handler(
 					Uuid,
