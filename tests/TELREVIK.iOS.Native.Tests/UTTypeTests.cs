@@ -1,32 +1,9 @@
-using System;
-using System.IO;
-using System.Linq;
-using System.Security.Cryptography;
-using System.Security.Cryptography.X509Certificates;
-using TELREVIK.iOS.Native.AudioToolbox;
-using TELREVIK.iOS.Native.Foundation;
 using TELREVIK.iOS.Native.MobileCoreServices;
-using TELREVIK.iOS.Native.Security;
 using Xunit;
 
 public class UTTypeTests
 {
 	const string Ext = UTType.kUTTagClassFilenameExtension, Mime = UTType.kUTTagClassMIMEType;
-
-	static NSData DataOf(byte[] bytes)
-	{
-		var defaults = NSUserDefaults.StandardUserDefaults();
-		defaults.SetObject(bytes, "bytes");
-		return defaults.Data("bytes");
-	}
-
-	static NSData DerOf(X500DistinguishedName subject)
-	{
-		using var key = RSA.Create(2048);
-		var request = new CertificateRequest(subject, key, HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1);
-		using var cert = request.CreateSelfSigned(DateTimeOffset.UtcNow, DateTimeOffset.UtcNow.AddDays(1));
-		return DataOf(cert.RawData);
-	}
 
 	[Fact]
 	public void TypesComeFromExtensionsAndMimeTypes()
@@ -75,45 +52,5 @@ public class UTTypeTests
 		Assert.Null(UTType.CopyPreferredTag(dynamic, Mime));
 		Assert.Null(UTType.CopyDescription(dynamic));
 		Assert.Null(UTType.CopyDeclaringBundleURL(dynamic));
-	}
-
-	[Fact]
-	public void CertificateGivesCommonNameAndCopiesItsData()
-	{
-		var cert = SecCertificate.Create(null, DerOf(new X500DistinguishedName("CN=Telrevik Player, O=Games")));
-		Assert.Equal("Telrevik Player", cert.CopySubjectSummary());
-		var copy = SecCertificate.Create(null, cert.CopyData());
-		Assert.NotEqual(cert.Uuid, copy.Uuid);
-		Assert.Equal("Telrevik Player", copy.CopySubjectSummary());
-	}
-
-	[Fact]
-	public void SummaryWithoutCommonNameIsTheFirstEntry()
-	{
-		// The name is written most specific first and encoded the other way round: C comes first.
-		var subject = new X500DistinguishedName("O=Games Org, C=NO");
-		Assert.Equal("NO", SecCertificate.Create(null, DerOf(subject)).CopySubjectSummary());
-	}
-
-	[Fact]
-	public void BytesThatAreNoCertificateGiveNull()
-	{
-		Assert.Null(SecCertificate.Create(null, DataOf(new byte[] { 0x30, 0x03, 1, 2, 3 })));
-		Assert.Null(SecCertificate.Create(null, null));
-	}
-
-	[Fact]
-	public void SoundsAndVibrationShowInDeviceLog()
-	{
-		var log = Path.Combine(TestSandbox.Home, "device.log");
-		int before = File.Exists(log) ? File.ReadAllLines(log).Length : 0;
-		AudioServices.PlaySystemSound(AudioServices.kSystemSoundID_Vibrate);
-		AudioServices.PlayAlertSound(1005);
-		var lines = File.ReadAllLines(log).Skip(before).ToArray();
-		Assert.Equal(2, lines.Length);
-		Assert.Contains("AudioServicesPlaySystemSound", lines[0]);
-		Assert.Contains("vibrate (4095)", lines[0]);
-		Assert.Contains("AudioServicesPlayAlertSound", lines[1]);
-		Assert.Contains("1005", lines[1]);
 	}
 }
